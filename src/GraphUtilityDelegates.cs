@@ -1,5 +1,7 @@
 using System;
 using UnityEngine;
+using Pathfinding;
+using math.sqt.Extensions.mod.pathfinding;
 
 namespace Bravetec
 {

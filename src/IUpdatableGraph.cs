@@ -1,3 +1,4 @@
+using Pathfinding;
 namespace Bravetec
 {
     /** Indicates that a graph can be updated using a GraphUpdateObject object */

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Bravetec.Unit;
 using Bravetec.Level;
 using Bravetec.Skill;
-using Bravetec.Port;
 using Bravetec.Battle;
 using Bravetec.Player;
 using Bravetec.Event;

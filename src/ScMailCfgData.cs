@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using JsonFx.Json;
 using Bravetec;
 
 namespace Bravetec

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using Bravetec;
-using Bravetec.Port;
 using Bravetec.Unit;
 using Bravetec.Skill;
 using UnityEngine;
@@ -510,7 +509,7 @@ namespace Bravetec
 
 			public override void Play (ScRoot root)
 			{
-				ScUnitParam _param = root.UnitMgr.CreateUnitParam()
+				UnitParam _param = root.UnitMgr.CreateUnitParam()
 					.UnitData(this.id)
 					.Pos(this.pos)
 					.Dir(this.dir)

@@ -99,13 +99,13 @@ namespace Bravetec
                     }
                 }
                 // The first row with an id is kept. Later duplicates are logged and dropped.
-                if (this.mData.ContainsKey(t.id))
+                if (this.mData.ContainsKey((int)t.id))
                 {
                     DebugUtils.LogError("Excel File Error : " + path + " Duplicate ai infomation : " + t.id + ".");
                 }
                 else
                 {
-                    this.mData.Add(t.id, t);
+                    this.mData.Add((int)t.id, t);
                 }
             }
         }

@@ -1,4 +1,3 @@
-using common;
 using UnityEngine;
 using System;
 
@@ -738,7 +737,7 @@ public class ScMonsterRuleData : ScData
     public int killAward;
     [ScTaDataCfg(7, ScParamType.SPT_INT)]
     public int picture;
-    [ScTaDataCfg(10, ScParamType.SPT_INT)]
+    [ScTaDataCfg(8, ScParamType.SPT_INT)]
     public int generalExp;
     [ScTaDataCfg(9, ScParamType.SPT_INT)]
     public int referenceFight;

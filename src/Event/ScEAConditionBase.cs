@@ -18,6 +18,17 @@ namespace Bravetec.Event
         /// </summary>
         public long Dependencies;
 
+        /// <summary>
+        /// How a condition joins the ones before it (ELA_ConditionAction folds them in order).
+        /// </summary>
+        public enum ConditionDependencies
+        {
+            Or,
+            And,
+            No,
+            Xor,
+        }
+
 	}
 	
 	/// <summary>

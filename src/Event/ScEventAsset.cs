@@ -4,7 +4,6 @@ using UnityEngine;
 using OurMiniJSON;
 using Bravetec.Unit;
 using Fixedpoint;
-using Bravetec.Mapping;
 namespace Bravetec.Event
 {
     //用于替代UnityEngine.Vector3结构体在编辑器序列化Windows库的bug

@@ -190,7 +190,7 @@ namespace Bravetec.Event
                 {
                     mGameWin = !mGameWin;
                 }
-                GoeMsg.mCommand.cmdGameOver = mGameWin ? ScGlobalLevelMsg.GameResoult.SCREEN_END_ONE_MON_WIN : ScGlobalLevelMsg.GameResoult.SCREEN_END_RETURN_MON_WIN;
+                GoeMsg.mCommand.cmdGameOver = mGameWin ? ScGlobalLevelMsg.GameResoult.GOERESULT_WIN : ScGlobalLevelMsg.GameResoult.GOERESULT_LOSE;
                 Mgr.GetRoot().Sc2Cs.Collect(GoeMsg);
                 // Damage is ignored once the result is sent, so no late hits change the outcome.
                 Mgr.GetRoot().IgnoreHurt = true;

@@ -4,11 +4,9 @@ using System.Collections.Generic;
 using System.Xml;
 using UnityEngine;
 using Pathfinding;
-using Pathfinding.Serialization;
+using math.sqt.Extensions.mod.pathfinding;
 using Bravetec.Unit;
 using Bravetec.Battle;
-using Bravetec.Unit.Task;
-using Bravetec.Unit.Filter;
 using Bravetec.Event;
 using Bravetec.QuadSpace;
 #endregion
@@ -522,7 +520,7 @@ namespace Bravetec.Level
                         {
                             XmlElement spacelement = child as XmlElement;
                             RootSpace = new ScLevelSpace();
-                            ScLevelSpace subSpace = null;
+                            ScLevelSpace subSpace;
                             foreach (XmlNode n1 in spacelement.ChildNodes)
                             {
                                 if (n1.Name == "RootSpace")

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using AI;
 using Bravetec.Unit;
 using ProtoMsg;
 

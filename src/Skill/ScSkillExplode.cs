@@ -5,7 +5,6 @@ using Fixedpoint;
 using Bravetec.QuadSpace;
 using Bravetec.Unit;
 using Bravetec.Util;
-using RVO;
 using ProtoMsg;
 
 using UnityEngine;

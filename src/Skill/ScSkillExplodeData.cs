@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using UnityEngine;
-using RVO;
-using Simple;
 using ProtoMsg;
 using Bravetec.Util;
 

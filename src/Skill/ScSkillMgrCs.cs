@@ -402,7 +402,7 @@ namespace Bravetec.Skill
         /// <param name="damageType">武器类型中的伤害类型ID</param>
         /// <param name="inheritDamage">继承爆炸伤害-Buff伤害会继承来自技能的伤害，GodSkill使用,百分比</param>
         /// <returns></returns>
-        public int CreateBuff(int id, ScUnit target, float weaponAntiDefense, float attackWeaponCoef, int damageType, 
+        public int CreateBuff(int id, ScUnit target, float weaponAntiDefense, float attackWeaponCoef, int damageType = 0, 
             float inheritDamage = 0f, int inheritBuffLevel = -1)
         {
             ScSkillBuffData data = GetBuffData(id);

@@ -542,7 +542,7 @@ namespace Bravetec.Skill
                             {
                                 unitAttributeWeaponCoef = SkillIns.Originator.BuildAttribulte.UnitAttributeWeaponCoef;
                             }
-                            SkillIns.Mgr.CreateExplode(Data._wExplodeId, tmp, SkillIns.Originator, Data._wAntiDefense, unitAttributeWeaponCoef, Data._wDamageType, SkillIns._InheritDamage == 0 ? Data._wDamage : SkillIns._InheritDamage, -1);
+                            ((ScSkillMgr)SkillIns.Mgr).CreateExplode(Data._wExplodeId, tmp, SkillIns.Originator, Data._wAntiDefense, unitAttributeWeaponCoef, Data._wDamageType, SkillIns._InheritDamage == 0 ? Data._wDamage : SkillIns._InheritDamage, -1);
                         }
                         #endregion
                     }
@@ -566,7 +566,7 @@ namespace Bravetec.Skill
                 {
                     unitAttributeWeaponCoef = SkillIns.Originator.BuildAttribulte.UnitAttributeWeaponCoef;
                 }
-                SkillIns.Mgr.CreateExplode(Data._wExplodeId, tmp, SkillIns.Originator, Data._wAntiDefense, unitAttributeWeaponCoef, Data._wDamageType, SkillIns._InheritDamage == 0 ? Data._wDamage : SkillIns._InheritDamage, -1);
+                ((ScSkillMgr)SkillIns.Mgr).CreateExplode(Data._wExplodeId, tmp, SkillIns.Originator, Data._wAntiDefense, unitAttributeWeaponCoef, Data._wDamageType, SkillIns._InheritDamage == 0 ? Data._wDamage : SkillIns._InheritDamage, -1);
             }
 
             // Self-destruct zeroes the originator's HP, then reports a hit with no source so that
@@ -622,7 +622,7 @@ namespace Bravetec.Skill
                 }
             }
 
-            fInt hurt = SkillResult.CalculateSkillWeaponHurt(sulife, SkillIns, SkillIns.Mgr)*reverse;
+            fInt hurt = SkillResult.CalculateSkillWeaponHurt(sulife, SkillIns, (ScSkillMgr)SkillIns.Mgr)*reverse;
          
             #region 暴击效果
             // A critical hit doubles the damage. The roll is made only when the chance is nonzero,

@@ -2,11 +2,8 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-using Google.ProtocolBuffers;
-using Google.ProtocolBuffers.Collections;
 
 using Fixedpoint;
-using SC.Common.MSG;
 using Pathfinding;
 
 namespace Bravetec.Unit

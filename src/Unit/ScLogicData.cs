@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Bravetec.Conf;
 using System.Collections.Generic;
 
 namespace Bravetec.Unit

@@ -3,8 +3,6 @@ using System;
 using System.Collections.Generic;
 using Bravetec.QuadSpace;
 using Bravetec.Skill;
-using Bravetec.SkillBase;
-using Bravetec.UAnimState;
 using Fixedpoint;
 
 namespace Bravetec.Unit
@@ -148,7 +146,7 @@ namespace Bravetec.Unit
         /// <param name="unit"></param>
         /// <param name="node"></param>
         /// 
-        public void SetShielder(ScUnit unit, ScSlotNode node,int buff_id)
+        public void SetShielder(ScUnit unit, ScSlotNode node = null, int buff_id = -1)
         {
             if (mTargetShielder != null && mTargetShielder != unit)
             {

@@ -201,8 +201,8 @@ namespace Bravetec.Unit
                 continue;
                 // Radii are summed and then squared because they are compared with a squared
                 // distance. Only the first size entry of each unit counts.
-                int radius = mSoldier.UnitData.Sizes[0].Size + soldierAttr.UnitData.Sizes[0].Size;
-                int sqrRadius = radius * radius;
+                Fixedpoint.fInt radius = mSoldier.UnitData.Sizes[0].Size + soldierAttr.UnitData.Sizes[0].Size;
+                Fixedpoint.fInt sqrRadius = radius * radius;
                 Fixedpoint.fVector3 app = Fixedpoint.fVector3.zero;
                 Fixedpoint.fVector3 pos2 = pos1 - neighbor.CurPos;
                 pos2.y = (Fixedpoint.fInt)0;

@@ -22,5 +22,6 @@ namespace Bravetec.Unit
         SUAS_CELLECTION = 10,
         SUAS_LANDING = 11,
         SUAS_SHOW = 12,
+        SUAS_BROKEN = 13,
     }
 }

@@ -1,8 +1,8 @@
-using Bravetec.Buff;
 using Bravetec.Skill;
 using Bravetec.Util;
 using System.Collections.Generic;
 using UnityEngine;
+using Pathfinding;
 
 namespace Bravetec.Unit
 {
@@ -1213,7 +1213,7 @@ namespace Bravetec.Unit
         /// Positive while the position is still behind the current fire line along that team's
         /// attack direction.
         /// </summary>
-        public float GetFireLineDis(Vector3 pos, int teamIndex)
+        public float GetFireLineDis(Vector3 pos, int teamIndex = 0)
         {
             return Vector2.Dot(mCurrentFirePoints[teamIndex] - pos.To2D(), mAttackDirections[teamIndex]);
         }

@@ -2,6 +2,7 @@
 using System;
 using UnityEngine;
 using Pathfinding;
+using math.sqt.Extensions.mod.pathfinding;
 using System.Collections.Generic;
 // ScUnityMove
 // 移动器

@@ -1,4 +1,3 @@
-using UnityEngine.Rendering;
 
 
 namespace Bravetec.Unit

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using Fixedpoint;
 using Bravetec;
-using Bravetec.Buff;
 using Bravetec.Unit;
 
 namespace Bravetec.Unit

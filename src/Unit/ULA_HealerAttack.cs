@@ -95,7 +95,7 @@ namespace Bravetec.Unit
             }
         }
 
-        ScQuadSpace.ScCollider mEnemyCollider = null;
+        ScCollider mEnemyCollider = null;
         protected override void OnEnable()
         {
             base.OnEnable();

@@ -2,9 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 
 using Bravetec.Unit;
-using Bravetec.Task;
 using Bravetec.Skill;
-using Bravetec.Buff;
 using Bravetec.QuadSpace;
 
 using Fixedpoint;
@@ -458,7 +456,7 @@ namespace Bravetec.Unit
             mSearchRect.SetPos(Logic.BindUnit.UnitAttribute.EnemyTarget.CurPos.x, Logic.BindUnit.UnitAttribute.EnemyTarget.CurPos.z);
             // Samples a random enemy collider inside a 2 by 2 square centred on the current
             // target.
-            mSearchRect.SetScale(2, 2);
+            mSearchRect.SetScale(2f, 2f);
             mSFiltParam.Reset();
             mSFiltParam.AddFP_FiltEnemy(Logic.BindUnit.UnitAttribute.TeamID);
 

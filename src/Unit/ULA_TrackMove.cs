@@ -3,7 +3,6 @@ using System.Collections.Generic;
 
 using Bravetec;
 using Bravetec.Unit;
-using Bravetec.Buff;
 using Bravetec.QuadSpace;
 using Fixedpoint;
 

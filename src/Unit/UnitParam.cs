@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Bravetec.Table;
 using Bravetec.Util;
 using Fixedpoint;
 

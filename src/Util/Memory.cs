@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
-using UnityEngine.SceneManagement;
-using Pathfinding.Ionic.Zlib;
+using Pathfinding;
 namespace Bravetec.Util
 {
 	/// <summary>

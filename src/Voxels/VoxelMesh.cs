@@ -1,6 +1,7 @@
 using Fixedpoint;
 using Bravetec.Util;
 using UnityEngine;
+using Pathfinding;
 
 namespace Bravetec.Voxels
 {

@@ -1,0 +1,10 @@
+namespace Bravetec
+{
+    /// <summary>
+    /// Kinds of alliance building, as ScUnionBuildingData.type gives them.
+    /// </summary>
+    public enum UnionBuildingType
+    {
+        Mine = 1,
+    }
+}
