@@ -1,7 +1,7 @@
 // Stands in for the Fixedpoint library (fInt, fVector3, FMath), written from the project's
 // callers. fInt is a fixed-point number: a long raw value with 16 fraction bits. It converts
-// implicitly to and from float, and explicitly to int (truncating); fVector3 converts implicitly
-// to and from UnityEngine.Vector3.
+// implicitly from int and to and from float, and explicitly to int (truncating); fVector3
+// converts implicitly to and from UnityEngine.Vector3.
 using System;
 using UnityEngine;
 
@@ -9,14 +9,14 @@ namespace Fixedpoint
 {
     public struct fInt
     {
-        public const int SHIFT = 16;
-        public const long ONE = 1L << SHIFT;
+        internal const int SHIFT = 16;
+        internal const long ONE = 1L << SHIFT;
 
-        public long RawValue;
+        internal long RawValue;
 
         public fInt(int value) { RawValue = (long)value << SHIFT; }
 
-        public static fInt FromRaw(long raw) { fInt f; f.RawValue = raw; return f; }
+        internal static fInt FromRaw(long raw) { fInt f; f.RawValue = raw; return f; }
 
         public static fInt Zero { get { return default(fInt); } }
 
@@ -26,6 +26,7 @@ namespace Fixedpoint
 
         // float values are rounded to the nearest raw step.
         public static implicit operator fInt(float value) { return FromRaw((long)Math.Round((double)value * ONE)); }
+        public static implicit operator fInt(int value) { return new fInt(value); }
         public static implicit operator float(fInt value) { return (float)((double)value.RawValue / ONE); }
         // Truncates toward zero, as a float-to-int cast does.
         public static explicit operator int(fInt value) { return (int)(value.RawValue / ONE); }
@@ -33,9 +34,18 @@ namespace Fixedpoint
         public static fInt operator +(fInt a, fInt b) { return FromRaw(a.RawValue + b.RawValue); }
         public static fInt operator -(fInt a, fInt b) { return FromRaw(a.RawValue - b.RawValue); }
         public static fInt operator -(fInt a) { return FromRaw(-a.RawValue); }
-        // The product is rounded to the nearest raw step; the quotient is truncated toward zero.
+        // Products and quotients are rounded to the nearest raw step.
         public static fInt operator *(fInt a, fInt b) { return FromRaw((long)(((Int128)a.RawValue * b.RawValue + (ONE >> 1)) >> SHIFT)); }
-        public static fInt operator /(fInt a, fInt b) { return FromRaw((long)(((Int128)a.RawValue << SHIFT) / b.RawValue)); }
+        public static fInt operator /(fInt a, fInt b) { return FromRaw(DivRound((Int128)a.RawValue << SHIFT, b.RawValue)); }
+
+        // n / d rounded to nearest, halves away from zero.
+        internal static long DivRound(Int128 n, long d)
+        {
+            Int128 q = n / d, r = n % d;
+            if (2 * Int128.Abs(r) >= Math.Abs(d))
+                q += (n < 0) == (d < 0) ? 1 : -1;
+            return (long)q;
+        }
 
         public static bool operator ==(fInt a, fInt b) { return a.RawValue == b.RawValue; }
         public static bool operator !=(fInt a, fInt b) { return a.RawValue != b.RawValue; }
@@ -44,7 +54,7 @@ namespace Fixedpoint
         public static bool operator <=(fInt a, fInt b) { return a.RawValue <= b.RawValue; }
         public static bool operator >=(fInt a, fInt b) { return a.RawValue >= b.RawValue; }
 
-        public override string ToString() { return ((double)RawValue / ONE).ToString(); }
+        public override string ToString() { return ((float)this).ToString(); }
     }
 
     public struct fVector3
@@ -100,7 +110,7 @@ namespace Fixedpoint
             }
         }
 
-        static fInt Scale(fInt c, long len) { return fInt.FromRaw((long)(((Int128)c.RawValue << fInt.SHIFT) / len)); }
+        static fInt Scale(fInt c, long len) { return fInt.FromRaw(fInt.DivRound((Int128)c.RawValue << fInt.SHIFT, len)); }
 
         public static fInt Dot(fVector3 a, fVector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 
@@ -138,7 +148,6 @@ namespace Fixedpoint
         // ambiguous. Sums and differences are taken in fixed point.
         public static fVector3 operator +(fVector3 a, Vector3 b) { return a + (fVector3)b; }
         public static fVector3 operator +(Vector3 a, fVector3 b) { return (fVector3)a + b; }
-        public static fVector3 operator -(fVector3 a, Vector3 b) { return a - (fVector3)b; }
         public static fVector3 operator -(Vector3 a, fVector3 b) { return (fVector3)a - b; }
 
         public static bool operator ==(fVector3 a, fVector3 b) { return a.x == b.x && a.y == b.y && a.z == b.z; }

@@ -24,7 +24,7 @@ namespace UnityEngine
             get
             {
                 float mag = magnitude;
-                return mag > 1E-05f ? this / mag : zero;
+                return mag > 1E-05f ? new Vector2(x / mag, y / mag) : zero;
             }
         }
 
@@ -36,14 +36,14 @@ namespace UnityEngine
             float sqDist = to.x * to.x + to.y * to.y;
             if (sqDist == 0f || (maxDistanceDelta >= 0f && sqDist <= maxDistanceDelta * maxDistanceDelta))
                 return target;
-            return current + to / (float)Math.Sqrt(sqDist) * maxDistanceDelta;
+            float dist = (float)Math.Sqrt(sqDist);
+            return new Vector2(current.x + to.x / dist * maxDistanceDelta, current.y + to.y / dist * maxDistanceDelta);
         }
 
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
         public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
         public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-        public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
 
         public override string ToString() { return string.Format("({0:F1}, {1:F1})", x, y); }
     }

@@ -1,0 +1,44 @@
+using System;
+using System.Collections;
+using Bravetec;
+
+namespace Example
+{
+    /// <summary>
+    /// The host's part, as Unity would do it: point the resources at the data folder, load the
+    /// tables, then run what the command names.
+    ///   tables DATA            one line per registered table with its row count
+    /// </summary>
+    public static class Program
+    {
+        public static int Main(string[] args)
+        {
+            if (args.Length < 2)
+            {
+                Console.WriteLine("usage: Example tables|... DATA [...]");
+                return 2;
+            }
+            UnityEngine.Resources.RootPath = args[1];
+            ScTableMgr tables = new ScTableMgr();
+            tables.Init();
+            switch (args[0])
+            {
+                case "tables":
+                    PrintTables(tables);
+                    return 0;
+            }
+            Console.WriteLine("unknown command " + args[0]);
+            return 2;
+        }
+
+        static void PrintTables(ScTableMgr tables)
+        {
+            foreach (ScDCfg cfg in ScDefineTableDataType.TypesCfg)
+            {
+                object table = typeof(ScTableMgr).GetMethod("GetTable").MakeGenericMethod(cfg.SDType).Invoke(tables, null);
+                ICollection rows = (ICollection)table.GetType().GetProperty("Data").GetValue(table);
+                Console.WriteLine(cfg.SDPath + " " + rows.Count);
+            }
+        }
+    }
+}

@@ -1,0 +1,65 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Bravetec.Battle;
+using Bravetec.Unit;
+using UnityEngine;
+
+namespace Bravetec.Tests
+{
+    /// <summary>
+    /// A root over the shipped tables in data/, as the example's host makes it, recording every
+    /// message the disposer is handed.
+    /// </summary>
+    public class Battle
+    {
+        public static readonly string DataDir = FindData();
+        public readonly ScRoot Root;
+        public readonly List<IScMsgBase> Messages = new List<IScMsgBase>();
+        public Action<IScMsgBase> OnMessage;
+
+        static string FindData()
+        {
+            string dir = AppContext.BaseDirectory;
+            while (!Directory.Exists(Path.Combine(dir, "data", "dat"))) dir = Path.GetDirectoryName(dir);
+            return Path.Combine(dir, "data");
+        }
+
+        public static ScTableMgr Tables()
+        {
+            Resources.RootPath = DataDir;
+            ScTableMgr tables = new ScTableMgr();
+            tables.Init();
+            return tables;
+        }
+
+        public Battle(ScBattleStartInfo info = null, Action<ScRoot> setup = null, float x = 0, float y = 0, float width = 100, float length = 100)
+        {
+            ScDisDaCenter center = new ScDisDaCenter();
+            foreach (ScDefineDisMsgEnum kind in Enum.GetValues(typeof(ScDefineDisMsgEnum)))
+                center.AddDisposeHandle(kind, (k, msg) => { Messages.Add(msg); if (OnMessage != null) OnMessage(msg); });
+            Root = new ScRoot(center, Tables(), x, y, width, length);
+            Root.Astar = new math.sqt.Extensions.mod.pathfinding.NiceAstarPath();
+            if (info != null) Root.Battle.startInfo = info;
+            if (setup != null) setup(Root);
+            Root.Initialize();
+        }
+
+        public ScUnit Spawn(int id, float x, float z, int team)
+        {
+            ScUnit unit = Root.UnitMgr.CreateUnitParam().UnitData(id).Pos(new Vector3(x, 0, z))
+                .Dir(new Vector3(team == 1 ? 1 : -1, 0, 0)).Teamid(team).GenerateUnit();
+            unit.Active();
+            return unit;
+        }
+
+        public void Run(float seconds, Func<bool> until = null, float dt = 0.05f)
+        {
+            for (float t = 0; t < seconds && (until == null || !until()); t += dt)
+            {
+                Time.frameCount++;
+                Root.Update(dt);
+            }
+        }
+    }
+}
