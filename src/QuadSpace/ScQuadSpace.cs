@@ -162,14 +162,14 @@ namespace Bravetec.QuadSpace
 
         /// <summary>
         /// Broad filter: a square whose side equals the segment length, placed from the midpoint.
-        /// For example, start (0,0) and end (6,8) give midpoint (3,4) and side 10. Only x and y are
+        /// For example, start (0,0) and end (6,8) give midpoint (3,4) and side 10. Only x and z are
         /// used.
         /// </summary>
         public bool IsBlock(fVector3 start, fVector3 end)
         {
             fVector3 mm = (start + end) * (fInt)0.5f;
             fInt max = (end - start).magnitude;
-            ScQuadRect pos = new ScQuadRect(mm.x, mm.y, max, max);
+            ScQuadRect pos = new ScQuadRect(mm.x, mm.z, max, max);
             return Root.IsBlock(start, end, ref pos);
         }
         

@@ -110,9 +110,7 @@ namespace Bravetec.QuadSpace
             if (!(team_id > 0))
                 return;
 
-            // Only 100 removes from the all-enemy space. Ids 200 and 300 reach the slot path, give
-            // 0, and return without removing anything.
-            if (team_id == 100)
+            if (team_id == 100 || team_id == 200 || team_id == 300)
             {
                 if (mAllEnemySpace == null)
                     return;

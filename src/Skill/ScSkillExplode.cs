@@ -507,7 +507,7 @@ namespace Bravetec.Skill
 			//Attack bonus
 			if (SkillIns.Originator != null && SkillIns.Originator.UnitAttribute.CriticalProbability != 0)
 			{
-				if ((Fixedpoint.fInt)SkillIns.Mgr.GetRoot().Random.Range(0f, (float)SkillIns.Originator.UnitAttribute.CriticalProbability) <= SkillIns.Originator.UnitAttribute.CriticalProbability)
+				if ((Fixedpoint.fInt)SkillIns.Mgr.GetRoot().Random.Range(0f, 1f) <= SkillIns.Originator.UnitAttribute.CriticalProbability)
 				{
 					hitInfo.ExtraType = ScHitExtraType.SHT_Critical;
 					// A critical hit is applied before dodge, so a successful dodge still zeroes
@@ -518,7 +518,7 @@ namespace Bravetec.Skill
 
             if (unit.UnitAttribute.DodgeProbability != 0)
             {
-                if ((Fixedpoint.fInt)SkillIns.Mgr.GetRoot().Random.Range(0f, (float)unit.UnitAttribute.DodgeProbability) <= unit.UnitAttribute.DodgeProbability)
+                if ((Fixedpoint.fInt)SkillIns.Mgr.GetRoot().Random.Range(0f, 1f) <= unit.UnitAttribute.DodgeProbability)
                 {
                     hitInfo.HitType = ScHitType.SHT_NIL;
                     hitInfo.ExtraType = ScHitExtraType.SHT_DODGE;

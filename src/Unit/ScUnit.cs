@@ -356,6 +356,20 @@ namespace Bravetec.Unit
         /// <param name="paras"></param>
         public override void InitEntity(int uid, IScEntityData data, IScEntityMgr mgr, params object[] paras)
         {
+            ScUnitMgr unitMgr = (ScUnitMgr)mgr;
+            UnitParam param = unitMgr.CreateUnitParam().Pos((UnityEngine.Vector3)paras[0]).Dir((UnityEngine.Vector3)paras[1])
+                .Teamid((int)paras[2]).Bonus((ScUnitBonus)paras[4]);
+            ScUnitData unitData = data as ScUnitData;
+            if (unitData == null)
+            {
+                InitBuild(uid, (ScUnitDefenseData)data, unitMgr, param);
+            }
+            else
+            {
+                if (param.bonus != null) unitData = param.bonus.Apply2UnitData(unitData);
+                InitUnit(uid, unitData, unitMgr, param);
+            }
+            Bravetec.Util.ObjectPool<UnitParam>.Release(param);
         }
 
         public override void Update(float _dt)

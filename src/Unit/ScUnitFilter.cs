@@ -546,13 +546,14 @@ namespace Bravetec.Unit
         }
 
         /// <summary>
-        /// Measures from mParam.Source as left by an earlier search, so a search must have run
-        /// first. With no source, the first list entry is returned.
+        /// Measures from the param's Source. With no source, the first list entry is returned.
         /// </summary>
         public ScUnit SearchNearsetUnit( List<ScUnit> units, ScUnitFiltParam param = null)
         {
             _tmp_unit = null;
             if (null == units || 0 == units.Count) return null;
+            if (null == param) mParam = mDefaultParam;
+            else mParam = param;
             if (null == mParam.Source) return units[0];
             fInt distance = 0;
             fInt cha = -1;

@@ -1,0 +1,127 @@
+using System.Collections.Generic;
+using System.Linq;
+using Bravetec.QuadSpace;
+using Bravetec.Unit;
+using Fixedpoint;
+using UnityEngine;
+using Xunit;
+
+namespace Bravetec.Tests
+{
+    public class UnitTests
+    {
+        [Fact]
+        public void OpposingSoldiersCloseInFireAndTheLoserIsRemoved()
+        {
+            var b = new Battle();
+            ScUnit rifleman = b.Spawn(1001, -6, 0, 1);
+            ScUnit raider = b.Spawn(2001, 6, 0, 2);
+            b.Run(1f);
+            Assert.True(rifleman.CurPos.x > -5.5f && raider.CurPos.x < 5.5f);
+            b.Run(20f, () => raider.UnitAttribute.IsDead);
+            Assert.True(raider.UnitAttribute.IsDead);
+            Assert.True(rifleman.UnitAttribute.HP < 100 && !rifleman.UnitAttribute.IsDead);
+            b.Run(0.2f);
+            Assert.Equal(1, b.Root.UnitMgr.UnitCount);
+            Assert.Same(rifleman, b.Root.UnitMgr.GetUnit(0));
+        }
+
+        [Fact]
+        public void ExplosionHurtsTheTeamsItsDataNamesWithinItsRadius()
+        {
+            var b = new Battle();
+            ScUnit friend = b.Spawn(1001, 0, 1, 1);
+            ScUnit enemy = b.Spawn(2001, 1, 0, 2);
+            ScUnit far = b.Spawn(2001, 30, 0, 2);
+            friend.UnitAttribute.CriticalProbability = 0.001f;
+            enemy.UnitAttribute.DodgeProbability = 0.001f;
+            b.Root.SkillMgr.CreateExplode(1, Vector3.zero, friend, 0f, 1f, 0);
+            b.Run(0.1f);
+            Assert.Equal(100f, friend.UnitAttribute.HP);
+            Assert.Equal(60f - 30f * 100f / 105f, enemy.UnitAttribute.HP, 2);
+            Assert.Equal(60f, far.UnitAttribute.HP);
+
+            float enemyHp = enemy.UnitAttribute.HP;
+            b.Root.SkillMgr.CreateExplode(2, Vector3.zero, Vector3.right, 1);
+            b.Run(0.1f);
+            Assert.True(friend.UnitAttribute.HP < 100f);
+            Assert.Equal(enemyHp, enemy.UnitAttribute.HP);
+            Assert.Equal(60f, far.UnitAttribute.HP);
+        }
+
+        [Fact]
+        public void BuffRaisesAnAttributeAndGivesItBackWhenItEnds()
+        {
+            var b = new Battle();
+            ScUnit rifleman = b.Spawn(1001, 0, 0, 1);
+            b.Root.SkillMgr.CreateBuff(1, rifleman, 0, 0);
+            b.Run(0.1f);
+            Assert.Equal(0.5f, (float)rifleman.UnitAttribute.AdditionAttackPercent.FCurValue, 3);
+            b.Run(2.5f);
+            Assert.Equal(0f, (float)rifleman.UnitAttribute.AdditionAttackPercent.FCurValue, 3);
+        }
+
+        [Fact]
+        public void HealerHealsAWoundedAlly()
+        {
+            var b = new Battle();
+            ScUnit wounded = b.Spawn(1001, 0, 0, 1);
+            b.Spawn(1003, -4, 0, 1);
+            wounded.UnitAttribute.Hurt(60);
+            b.Run(0.1f);
+            Assert.Equal(40f, wounded.UnitAttribute.HP);
+            b.Run(5f);
+            Assert.True(wounded.UnitAttribute.HP > 40f);
+        }
+
+        [Fact]
+        public void UnitManagerCreatesAUnitThroughTheEntityInterface()
+        {
+            var b = new Battle();
+            IScEntityMgr mgr = b.Root.UnitMgr;
+            var unit = (ScUnit)mgr.CreateEntity(2001, new object[] { new Vector3(3, 0, 0), new Vector3(-1, 0, 0), 2 }, b.Root.TableMgr.GetUnitData(2001));
+            unit.Active();
+            b.Run(0.1f);
+            Assert.Equal(2, unit.UnitAttribute.TeamID);
+            Assert.Equal(60f, unit.UnitAttribute.HP);
+            Assert.Equal(3f, (float)unit.CurPos.x, 2);
+        }
+
+        [Fact]
+        public void FilterPicksTheUnitNearestToTheGivenSource()
+        {
+            var b = new Battle();
+            ScUnit source = b.Spawn(1001, 0, 20, 1);
+            ScUnit far = b.Spawn(2001, 30, 0, 2);
+            ScUnit near = b.Spawn(2001, 0, 28, 2);
+            var param = new ScUnitFilter.ScUnitFiltParam().AddFP_Source(source);
+            Assert.Same(near, b.Root.UnitMgr.Filter.SearchNearsetUnit(new List<ScUnit> { far, near }, param));
+        }
+
+        [Fact]
+        public void SpaceListBlocksSightThroughBarriersAndForgetsRemovedColliders()
+        {
+            var space = new ScSpaceList(10, 0, 0, 100, 100);
+            var wall = new ScCollider();
+            wall.Bound = new ScQuadRect(0f, 20f, 4f, 1f);
+            space.PushBarrierSpace(wall);
+            space.UpdateBarrierSpace();
+            Assert.True(space.IsBlockInBarrierArea(new fVector3(0, 0, 15), new fVector3(0, 0, 25)));
+            Assert.False(space.IsBlockInBarrierArea(new fVector3(10, 0, 15), new fVector3(10, 0, 25)));
+
+            var decoy = new ScCollider();
+            decoy.Bound = new ScQuadRect(0f, 0f, 1f, 1f);
+            space.PushTeamSpace(200, decoy);
+            var rect = new ScQuadRect(0f, 0f, 4f, 4f);
+            var found = new List<ScCollider>();
+            space.UpdateTeamSpace();
+            space.SearchAllEnemTeamArea(ref rect, null, ref found);
+            Assert.Contains(decoy, found);
+            space.PopTeamSpace(200, decoy);
+            space.UpdateTeamSpace();
+            found.Clear();
+            space.SearchAllEnemTeamArea(ref rect, null, ref found);
+            Assert.DoesNotContain(decoy, found);
+        }
+    }
+}
