@@ -8,6 +8,9 @@ namespace Example
     /// The host's part, as Unity would do it: point the resources at the data folder, load the
     /// tables, then run what the command names.
     ///   tables DATA            one line per registered table with its row count
+    ///   pve DATA [LEVEL] [SECONDS]
+    ///   slg DATA PLAYERS [SEED]
+    ///   slgshow DATA PLAYERS [SEED]
     /// </summary>
     public static class Program
     {
@@ -15,7 +18,7 @@ namespace Example
         {
             if (args.Length < 2)
             {
-                Console.WriteLine("usage: Example tables|... DATA [...]");
+                Console.WriteLine("usage: Example tables|pve|slg|slgshow DATA [...]");
                 return 2;
             }
             UnityEngine.Resources.RootPath = args[1];
@@ -25,6 +28,15 @@ namespace Example
             {
                 case "tables":
                     PrintTables(tables);
+                    return 0;
+                case "pve":
+                    PveStart.Run(tables, args);
+                    return 0;
+                case "slg":
+                    SlgStart.Run(tables, args);
+                    return 0;
+                case "slgshow":
+                    SlgStart.Show(tables, args);
                     return 0;
             }
             Console.WriteLine("unknown command " + args[0]);

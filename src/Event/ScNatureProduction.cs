@@ -97,6 +97,7 @@ namespace Bravetec.Event
 
         protected override void OnDisable()
         {
+            base.OnDisable();
             if (Data.EndHint != string.Empty)
             {
                 Level.ScLevelHintMsg hintMsg = new Level.ScLevelHintMsg();

@@ -422,6 +422,7 @@ namespace Bravetec.Level
                                 elementData.uniqueId = int.Parse(element.GetAttribute("uniqueId"));
                                 elementData.elementType = (ScElementData.ElementType)int.Parse(element.GetAttribute("elementType"));
                                 elementData.name = element.GetAttribute("name");
+                                elementData.teamId = int.Parse(element.GetAttribute("teamId"));
                                 elementData.position = RawTable.ParseVector3(element.GetAttribute("position"));
                                 elementData.forward = RawTable.ParseVector3(element.GetAttribute("rotation"));
 
@@ -455,6 +456,7 @@ namespace Bravetec.Level
                                 {
                                     ScPathTeamData teamData = new ScPathTeamData();
                                     teamData.teamId = int.Parse(child_element.GetAttribute("team"));
+                                    teamData.unitTag = child_element.GetAttribute("unitTag");
                                     mLevelPathDatas[teamData.teamId] = teamData;
                                 }
                             }
@@ -468,13 +470,10 @@ namespace Bravetec.Level
                                     groupData.teamId = int.Parse(child_element.GetAttribute("team"));
                                     groupData.groupId = int.Parse(child_element.GetAttribute("group"));
                                     groupData.groupPosition = RawTable.ParseVector3(child_element.GetAttribute("position"));
-                                    // Indexes groupids by the XML group number, so the list must
-                                    // already hold that index. The result is not used afterwards.
-                                    int key = mLevelPathDatas[groupData.teamId].groupids[groupData.groupId];
-
-                                    // Assigns by index into pathgroups, so the group number must
-                                    // already be a valid index into that list.
-                                    mLevelPathDatas[groupData.teamId].pathgroups[groupData.groupId] = groupData;
+                                    // Groups are listed in route order and numbered from 0, so a
+                                    // group's number is its slot in groupids and pathgroups.
+                                    mLevelPathDatas[groupData.teamId].groupids.Add(groupData.groupId);
+                                    mLevelPathDatas[groupData.teamId].pathgroups.Add(groupData);
                                 }
                             }
                             for (int child_idx = 0; child_idx < child.ChildNodes.Count; child_idx++)
@@ -493,6 +492,36 @@ namespace Bravetec.Level
                                     mLevelPathDatas[data.team].pathgroups[key].points.Add(data);
                                 }
                             }
+                        }
+                        else if (child.Name == "BattleLines")
+                        {
+                            foreach (XmlElement line in child.ChildNodes)
+                            {
+                                mLevelBattleLines[int.Parse(line.GetAttribute("id"))] = RawTable.ParseVector3(line.GetAttribute("position"));
+                            }
+                        }
+                        else if (child.Name == "TarckPaths")
+                        {
+                            foreach (XmlElement track in child.ChildNodes)
+                            {
+                                ScTrackPath trackPath = new ScTrackPath();
+                                trackPath.Path = new List<Vector3>();
+                                trackPath.TotalDis = float.Parse(track.GetAttribute("TotalDis"));
+                                foreach (XmlElement point in track.ChildNodes)
+                                {
+                                    trackPath.Path.Add(RawTable.ParseVector3(point.GetAttribute("position")));
+                                }
+                                TarckPaths.Add(trackPath);
+                            }
+                        }
+                        else if (child.Name == "SlotNode")
+                        {
+                            ScSlotNode slot = new ScSlotNode();
+                            slot.Pos = RawTable.ParseVector3(child.GetAttribute("Pos"));
+                            slot.Forward = RawTable.ParseVector3(child.GetAttribute("Forward"));
+                            int uid = int.Parse(child.GetAttribute("uniqueId"));
+                            if (!SlotNode.ContainsKey(uid)) SlotNode[uid] = new List<ScSlotNode>();
+                            SlotNode[uid].Add(slot);
                         }
                         else if (child.Name == "Events")
                         {

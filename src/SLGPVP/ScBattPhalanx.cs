@@ -740,7 +740,7 @@ namespace Bravetec.SLGPVP
                                             if (!iso.isDone())
                                                 break;
 
-                                            iso.Launch(mUnits[i], mUnits[i].CurPos, to_target_pos, mUnits[i].TargetDir, jo);
+                                            iso.Launch(mUnits[i], mUnits[i].CurPos, to_target_pos, mUnits[i].TargetDir, jo, null);
                                             if (mPVPUnits[i] != null)
                                                 mPVPUnits[i].Stop();
 

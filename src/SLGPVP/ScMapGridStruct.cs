@@ -58,6 +58,8 @@ namespace Bravetec.SLGPVP
         SSAT_TANK_HP,
         SSAT_MG_TOWER_HP,
         SSAT_CANNON_HP,
+        SSAT_ATTACK,
+        SSAT_DEFENSE,
     }
 
     public enum ScSLGSKillCountType

@@ -815,7 +815,7 @@ namespace Bravetec.SLGPVP
                 {
                     if (mPhalanxs[i] != null)
                     {
-                        for (int j = 1; j < 5; j++)
+                        for (int j = 1; j < 5 && killed; j++)
                         {
                             if(mPhalanxs[i].AccountMaps == null)
                                 continue;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
 using Bravetec;
 using Bravetec.Unit;
-using Bravetec.PathFinding;
 
 namespace Bravetec.SLGPVP
 {
@@ -244,13 +243,13 @@ namespace Bravetec.SLGPVP
 			}
 
 			if (!punit.init(tx, ty)) {
-				if (this.mGridMap.FindValidityPos(tx, ty, punit.GriObj.size, punit.GriObj, out tx, out ty)) {
+				if (this.mGridMap.FindValidityPos(tx, ty, punit.GriObj.size, punit.GriObj, ref tx, ref ty)) {
 					punit.init(tx, ty);
 				}else { //尝试从周围找一个空白位置,不存在这个问题
 					bool bFind = false;
 					for (int i = 0, j = groups.Length; i < j; ++i) {
 						if (groups[i] != null) {
-							if (this.mGridMap.FindValidityPosInRound(groups[i].GriObj, groups[i].GriObj, out tx, out ty)) {
+							if (this.mGridMap.FindValidityPosInRound(groups[i].GriObj, groups[i].GriObj, ref tx, ref ty)) {
 								punit.init(tx, ty);
 								bFind = true;
 							}

@@ -125,12 +125,11 @@ namespace Bravetec.SLGPVP
                 str += "部队类型：" + item + " 该类型部队总处理数：" + dicTypeDead[item] + " 该类型部队复活数:" + dwRevertCount + "\n";
 
                 //循环整个兵种 等级从高到底
-                for (int j = 0; j < dicType[item].Count; j++)
+                for (int lv = 4; lv >= 1; lv--)
                 {
-                    // Each account matches at most one pass of this level loop, and only if its
-                    // level is 1 to 4. The recovery budget is therefore spent in the order
-                    // accounts appear in the type's list.
-                    for (int lv = 4; lv >= 1; lv--)
+                    // Levels from high to low, and within a level the accounts in list order, so the
+                    // recovery budget goes to the highest level first.
+                    for (int j = 0; j < dicType[item].Count; j++)
                     {
                         //等级匹配
                         if (dicType[item][j].Army.Level == lv)

@@ -197,7 +197,8 @@ namespace Bravetec.SLGPVP
 			// form this round's summary.
 			mCurRound = null;
 			// The index only advances on a kept skill; RemoveAt shifts the next skill into slot i.
-			for (int i = 0; i < mSkills.Count; )
+			// Skills chained in this round were already run by ActiveNextSkill, so n stops before them.
+			for (int i = 0, n = mSkills.Count; i < n; )
 			{
 				if (mSkills[i].isValid)
 				{
@@ -214,6 +215,7 @@ namespace Bravetec.SLGPVP
 				{
 					mSkills[i].Destroy();
 					mSkills.RemoveAt(i);
+					n--;
 				}
 			}
 			

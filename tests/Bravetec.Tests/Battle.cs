@@ -45,6 +45,31 @@ namespace Bravetec.Tests
             Root.Initialize();
         }
 
+        /// <summary>
+        /// The shipped level, handed to the root as the example's pve start does.
+        /// </summary>
+        public static Battle OfLevel(string level, ScBattleStartInfo info = null)
+        {
+            var data = new Level.ScLevelData();
+            Tables();
+            data.LoadLevelData(level, level);
+            var rect = data.RootSpace.RootRect;
+            return new Battle(info ?? new ScBattleStartInfo { battleDataId = 1 }, root =>
+            {
+                root.LevelData = data;
+                root.EventDataset = data.mLevelEventDataset;
+                root.Astar = data.mLevelAstar;
+            }, (float)rect.X, (float)rect.Y, (float)rect.Width, (float)rect.Height);
+        }
+
+        /// <summary>
+        /// A root running the given event graph (MiniJSON text, as a level's events file holds).
+        /// </summary>
+        public static Battle OfEvents(string json)
+        {
+            return new Battle(null, root => root.EventDataset = Event.ScEventDataset.Deserialize(json));
+        }
+
         public ScUnit Spawn(int id, float x, float z, int team)
         {
             ScUnit unit = Root.UnitMgr.CreateUnitParam().UnitData(id).Pos(new Vector3(x, 0, z))

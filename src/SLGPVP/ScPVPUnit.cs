@@ -1,0 +1,141 @@
+using System;
+using UnityEngine;
+using Bravetec.Unit;
+
+namespace Bravetec.SLGPVP
+{
+    /// <summary>
+    /// A display unit's body on the ScGridMap: a square grid object that marches cell by cell to a
+    /// target point, and the unit that walks after it at Speed.
+    /// </summary>
+    public class ScPVPUnit
+    {
+        private ScGridMap mMap;
+        private ScUnit mUnit;
+        private ScGridObj mGriObj;
+        private float mSpeed = 10f;
+        private bool mEnableTry = true;
+        private int mTargetX;
+        private int mTargetY;
+
+        /// <summary>
+        /// The grid object has not reached the target point yet.
+        /// </summary>
+        public bool needMoved = false;
+        /// <summary>
+        /// The unit is still walking to the grid object's cell.
+        /// </summary>
+        public bool mNeedUpdateObj = false;
+
+        public ScGridObj GriObj { get { return mGriObj; } }
+        public float Speed { set { mSpeed = value; } }
+        /// <summary>
+        /// False stops the body from trying further steps (carriers once the fight has begun).
+        /// </summary>
+        public bool EnableTry { set { mEnableTry = value; } }
+
+        public ScPVPUnit(ScGridMap map, int unit_size, ScUnit unit)
+        {
+            mMap = map;
+            mUnit = unit;
+            mGriObj = map.CreateObj(unit_size);
+        }
+
+        /// <summary>
+        /// Occupies the square at (x, y) and puts the unit in cell (x, y); false if it is not free.
+        /// </summary>
+        public bool init(int x, int y)
+        {
+            if (!mMap.Occupying(x, y, mGriObj))
+                return false;
+            mTargetX = x;
+            mTargetY = y;
+            Stop();
+            Vector3 pos = mUnit.CurPos;
+            mUnit.CurPos = pos + ToCell(pos);
+            return true;
+        }
+
+        /// <summary>
+        /// From pos to the centre of the grid object's first cell (lb), the cell the callers map
+        /// the unit's position to, at pos's height.
+        /// </summary>
+        private Vector3 ToCell(Vector3 pos)
+        {
+            Vector2 cell = Vector2.zero;
+            mMap.GridToWorldPos(mGriObj.lb_x, mGriObj.lb_y, ref cell);
+            float half = mMap.DUnitSize * 0.5f;
+            return new Vector3(cell.x + half, pos.y, cell.y + half) - pos;
+        }
+
+        public void SetTargetPoint(int x, int y)
+        {
+            mTargetX = x;
+            mTargetY = y;
+            needMoved = mGriObj.lb_x >= 0 && (mGriObj.lb_x != x || mGriObj.lb_y != y);
+        }
+
+        /// <summary>
+        /// Once the unit has reached its cell, the grid object takes one step toward the target
+        /// (around a blocked cell if it can; a body that cannot step gives up). The unit moves at
+        /// Speed to its new cell.
+        /// </summary>
+        public void Update(float dt)
+        {
+            if (mUnit == null || mGriObj.lb_x < 0)
+                return;
+
+            if (needMoved && !mNeedUpdateObj)
+            {
+                int x = mGriObj.lb_x + Math.Sign(mTargetX - mGriObj.lb_x);
+                int y = mGriObj.lb_y + Math.Sign(mTargetY - mGriObj.lb_y);
+                if (mEnableTry && mMap.Occupying(x, y, mGriObj, true))
+                {
+                    mNeedUpdateObj = true;
+                    needMoved = mGriObj.lb_x != mTargetX || mGriObj.lb_y != mTargetY;
+                }
+                else
+                    needMoved = false;
+            }
+
+            if (mNeedUpdateObj)
+            {
+                Vector3 pos = mUnit.CurPos;
+                Vector3 to = ToCell(pos);
+                float step = mSpeed * dt;
+                if (to.magnitude <= step)
+                {
+                    mUnit.CurPos = pos + to;
+                    mNeedUpdateObj = false;
+                }
+                else
+                    mUnit.CurPos = pos + to.normalized * step;
+            }
+        }
+
+        /// <summary>
+        /// Stops where it is; the grid object keeps its cells.
+        /// </summary>
+        public void Stop()
+        {
+            needMoved = false;
+            mNeedUpdateObj = false;
+        }
+
+        /// <summary>
+        /// Frees the grid cells; init places the body again.
+        /// </summary>
+        public void Reset()
+        {
+            mMap.ReleaseObj(mGriObj);
+            Stop();
+        }
+
+        public void Destroy()
+        {
+            mMap.DestroyObj(mGriObj);
+            Stop();
+            mUnit = null;
+        }
+    }
+}

@@ -1,0 +1,176 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text.Json;
+using Bravetec.SLGPVP;
+using Xunit;
+
+namespace Bravetec.Tests
+{
+    public class SlgTests
+    {
+        static ScSLGPVPInfo ShippedInfo()
+        {
+            string json = File.ReadAllText(Path.Combine(Battle.DataDir, "slg_players.json"));
+            return JsonSerializer.Deserialize<ScSLGPVPInfo>(json, new JsonSerializerOptions { IncludeFields = true });
+        }
+
+        static ScSLGPlayer Player(int isDefend, int[] formation, params ScArmy[] armys)
+        {
+            return new ScSLGPlayer { IsDefend = isDefend, Formation = formation, Armys = armys, InjuredNum = 100 };
+        }
+
+        static ScArmy Army(int type, int level, int count, float hp)
+        {
+            return new ScArmy { ArmyType = type, PhalanxType = type, Level = level, Count = count, HP = hp, Attack = 10, Exp = 1, Fight = 1 };
+        }
+
+        [Fact]
+        public void StartBattleAndFillResultSettleTheShippedPlayers()
+        {
+            ScSLGPVPInfo info = ShippedInfo();
+            ScSLGPvP pvp = new ScSLGPvP();
+            pvp.SkillDataMap = Battle.Tables().GetSLGSkillTable();
+            ScSLGCamp[] camps = pvp.StartBattle(info.Players, 7, true, info.strAConfig, info.strDConfig, info.strPhalanxConfig);
+            ScSLGPVPResult res = new ScSLGPVPResult();
+            res.FillResult(camps);
+
+            // The attacker (the only side dealing attack damage) wipes the defender out.
+            Assert.Equal(new uint[] { 1, 0 }, res.WinCamp);
+            Assert.Equal(new ulong[] { 10200, 10606 }, res.ArmyTotalNum);
+            // Defender: everyone died, 30% came back (strDConfig), the rest fill its 3000 beds or stay dead.
+            Assert.Equal(3000UL, res.ArmyInjuredNum[1]);
+            Assert.Equal(10606UL - 3182 - 3000, res.ArmyDeadNum[1]);
+            for (int i = 0; i < 2; i++)
+                Assert.Equal(res.ArmyTotalNum[i], res.ArmyDeadNum[i] + res.ArmyInjuredNum[i] + res.ArmyLivedNum[i]);
+            // The sponsor gets the exp the enemy lost; the attacker's kills are the defender's dead less its recovered.
+            Assert.Equal(30440f, res.ACampPlayers[0].Exp);
+            Assert.Equal(0f, res.ACampPlayers[1].Exp);
+            Assert.Equal(10606UL - 3182, (ulong)res.ACampPlayers.Sum(p => (long)p.Destroy));
+            // The attacker's 20% recovery of its 1620 dead rifles (324) goes to the level 3 ones first.
+            ScSLGArmyResult rifle3 = res.ACampPlayers[0].ArmyResults[1];
+            Assert.Equal(540UL - 324, rifle3.DeadNum + rifle3.InjuredNum);
+            Assert.Contains("技能HP结算", pvp.Log);
+        }
+
+        [Fact]
+        public void HeroSkillFiresInSkillRoundsAndChangesHp()
+        {
+            // 10101: from skill round 1, 3000 on all enemy phalanxes for 3 rounds (x1.5 on a crit),
+            // chaining 10201: 600 for 2 rounds.
+            ScSLGPlayer a = Player(0, new[] { 1, 0, 0, 0, 0, 0, 0, 0, 0 }, Army(1, 1, 100, 10));
+            a.Heros = new[] { new ScSLGPVPHero { baseid = 301, level = 20, skill_id = 10101 } };
+            ScSLGPlayer d = Player(1, new[] { 1, 0, 0, 0, 0, 0, 0, 0, 0 }, Army(1, 1, 1000, 100));
+            ScSLGCamp[] camps = new ScSLGPvP().GeneratePhalanx(new[] { a, d });
+            ScSLGSKillMgr mgr = new ScSLGSKillMgr(camps, Battle.Tables().GetSLGSkillTable(), new ScRandom(3));
+            mgr.ActiveHeroSkill(camps);
+            camps[0].Start();
+            camps[1].Start();
+
+            ScSLGPhalanx target = camps[1][0];
+            long[] lost = new long[4];
+            for (int round = 1; round <= 4; round++)
+            {
+                long before = target.CurHP;
+                mgr.AccountSkill(round, (round - 1) * 2);
+                lost[round - 1] = before - target.CurHP;
+            }
+            Assert.Contains(lost[0], new long[] { 3600, 5100 });
+            Assert.Contains(lost[1], new long[] { 3600, 5100 });
+            Assert.Contains(lost[2], new long[] { 3000, 4500 });
+            Assert.Equal(0, lost[3]);
+            Assert.Equal(camps[0][0].HP, camps[0][0].CurHP);
+        }
+
+        [Fact]
+        public void DeadKillAndInjuredAccounting()
+        {
+            // The attacker's rifles (two levels) and snipers each dealt half of the 3010 HP the
+            // defender's rifles lost: 301 dead, of which 50% may be injured but only 100 beds exist.
+            ScSLGPlayer a = Player(0, new[] { 1, 2, 0, 0, 0, 0, 0, 0, 0 }, Army(1, 1, 100, 10), Army(1, 2, 100, 10), Army(2, 1, 100, 10));
+            ScSLGPlayer d = Player(1, new[] { 1, 0, 0, 0, 0, 0, 0, 0, 0 }, Army(1, 1, 1000, 10));
+            ScSLGPvP pvp = new ScSLGPvP();
+            ScSLGCamp[] camps = pvp.GeneratePhalanx(new[] { a, d });
+            camps[0].Start();
+            camps[1].Start();
+            camps[1][0].CurHP -= 3010;
+            camps[0][0].ExportHurt[0] = 1505;
+            camps[0][1].ExportHurt[0] = 1505;
+
+            pvp.Account(camps, "0,0", "0,0.5");
+
+            ScSLGAccount dead = d.Accounts[0];
+            Assert.Equal(100, dead.InjuredNum);
+            Assert.Equal(301 - 100, dead.DeadCount);
+            Assert.Equal(301, a.GetKill());
+            Assert.Equal(new long[] { 76, 75, 150 }, a.Accounts.Select(x => x.KillCount));
+            Assert.All(a.Accounts, x => Assert.Equal(0, x.DeadCount));
+
+            ScSLGPVPResult res = new ScSLGPVPResult();
+            res.FillResult(camps);
+            Assert.Equal(new ulong[] { 0, 201 }, res.ArmyDeadNum);
+            Assert.Equal(new ulong[] { 0, 100 }, res.ArmyInjuredNum);
+            Assert.Equal(699UL, res.ArmyLivedNum[1]);
+            Assert.Equal(301UL, res.ACampPlayers[0].Destroy);
+        }
+
+        [Fact]
+        public void ShownBattleRunsToItsEndWithTheCoreResult()
+        {
+            Battle b = new Battle(width: 100, length: 60);
+            ScSLGPVPBattle battle = new ScSLGPVPBattle(ShippedInfo(), b.Root);
+            List<ScSLGPVPMsg> msgs = new List<ScSLGPVPMsg>();
+            battle.OnDisposeMsg = msgs.Add;
+            battle.EnableLog = true;
+            battle.InitBattle();
+            battle.GetCamp4Slg(battle.ACamp).SetPVPUnitMovedTarget(UnityEngine.Vector3.zero, new UnityEngine.Vector3(4, 0, 0));
+            ScGridObj tank = battle.GetCamp4Slg(battle.ACamp).GetPhalax4Slg(battle.ACamp[3]).GetPVPUnit(0).GriObj;
+            int tankX = tank.lb_x;
+            for (int frame = 0; frame < 12000 && !battle.IsBattleEnd; frame++)
+            {
+                UnityEngine.Time.frameCount++;
+                b.Root.Update(0.05f);
+                battle.UpdateBattleUnitMove(0.05f);
+                battle.UpdateBattle(0.05f);
+            }
+
+            Assert.True(battle.IsBattleEnd);
+            // The same result as the headless battle of the same players and seed.
+            Assert.Equal(1u, battle.DebugResult.winteam);
+            Assert.Equal(new ulong[] { 907, 4424 }, battle.DebugResult.ArmyDeadNum);
+            ScBattCamp defenders = battle.GetCamp4Slg(battle.DCamp);
+            for (int i = 0; i < 9; i++)
+                if (battle.DCamp[i] != null)
+                    Assert.Equal(0, defenders.GetPhalax4Slg(battle.DCamp[i]).GetLivedNum());
+            // The attackers marched 8 cells (4 m) forward on the grid.
+            Assert.Equal(tankX + 8, tank.lb_x);
+            Assert.Contains(msgs, m => m.type == (int)ScSLGPVPDisMsgType.SRT_HURT);
+            Assert.Contains(msgs, m => m.param is ScSLGPVPSkillActived);
+            battle.Destroy();
+        }
+
+        [Fact]
+        public void GridMapSavesAndLoadsObstaclesAndOccupiedCells()
+        {
+            ScGridMap map = new ScGridMap();
+            map.Init("{\"mapWidth\":8,\"mapHeight\":6,\"unitSize\":0.5,\"startPoint_x\":-2.5,\"startPoint_y\":1.5,\"obstacle_coords\":[1,2,7,5]}");
+            ScGridObj obj = map.CreateObj(2);
+            Assert.True(map.Occupying(3, 3, obj));
+            Assert.Equal(obj.guid, map.GetGuid(4, 4));
+
+            ScGridMap loaded = new ScGridMap();
+            loaded.Init(map.Save());
+            Assert.Equal(8, loaded.Width);
+            Assert.Equal(6, loaded.Height);
+            Assert.Equal(0.5f, loaded.DUnitSize, 3);
+            Assert.Equal(-2.5f, loaded.DStartPoint.x, 3);
+            Assert.Equal(1.5f, loaded.DStartPoint.y, 3);
+            for (int x = 0; x < 8; x++)
+                for (int y = 0; y < 6; y++)
+                {
+                    bool blocked = (x == 1 && y == 2) || (x == 7 && y == 5) || (x >= 3 && x <= 4 && y >= 3 && y <= 4);
+                    Assert.Equal(blocked ? 1u : 0u, loaded.GetGuid(x, y));
+                }
+        }
+    }
+}
