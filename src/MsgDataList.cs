@@ -17,7 +17,7 @@ namespace Bravetec {
     public class MsgDataList
     {
         /// <summary>
-        /// Collects one CMsgList.Msg per AddMsg call, in call order. Save serializes whichever
+        /// Collects one CMsgList.Msg per message type of each AddMsg call, in call order. Save serializes whichever
         /// CMsgList it is given, so pass this one to write it out.
         /// </summary>
         public CMsgList mAllMsg = new CMsgList();
@@ -59,19 +59,21 @@ namespace Bravetec {
         /// <param name="msgSet"></param>
         public void AddMsg(uint index, List<List<IScMsgBase>> msgSet)
         {
-            CMsgList.Msg msg = new CMsgList.Msg();
-            msg.index = index;
-
-            // The Msg is added before it is filled. Because it is a reference, the lists filled
-            // below still show up in mAllMsg.
-            mAllMsg.msg.Add(msg);
-
             // Runs over MsgTypes.Count lists, so msgSet must hold at least that many inner lists,
             // one per message type. A shorter msgSet throws ArgumentOutOfRangeException. A list
             // that is empty or holds only nulls adds nothing.
             for ( int i = 0; i < ScDefineDisMsgTypes.MsgTypes.Count; i++)
             {
                 var list = msgSet[i];
+                if (list.Count == 0)
+                    continue;
+                // One Msg per message type of the frame, typed so that PareMsg reads its list. The
+                // Msg is added before it is filled. Because it is a reference, the lists filled
+                // below still show up in mAllMsg.
+                CMsgList.Msg msg = new CMsgList.Msg();
+                msg.index = index;
+                msg.type = (uint)i;
+                mAllMsg.msg.Add(msg);
                 for (int j = 0; j < list.Count; j++)
                 {
                     var itemMsgBase = list[j];

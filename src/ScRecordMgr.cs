@@ -19,14 +19,13 @@ namespace Bravetec
 	public class ScRecordMgr : IScRootRegister
 	{
 		/// <summary>
-		/// Saving and loading both always use this fixed name.
+		/// The file saved and loaded when Setup names none.
 		/// </summary>
 		public static readonly string _RecordTempFile = "_tmp_record.red";
 		
 		private List<RedCommand> mCommands = null;
 		
 		private RecordState mState = RecordState.RS_NIL;
-		// 目前还不需要外部指定文件，复盘文件需要先拉之之后再写入，先写死
 		private string mRecordFile = null;
 		
 		/// <summary>
@@ -56,13 +55,13 @@ namespace Bravetec
 		public void Setup(RecordState state, string record_file_name = "") {
 			mState = state;
 			
-			if (mState == RecordState.RS_PLAY) {
-				// 直接读取临时回放文件 // 因为目前不支持从外部设置复盘文件，所以暂时写死
-				if (string.IsNullOrEmpty(record_file_name)) {
-					mRecordFile = _RecordTempFile;
-				} else
-					mRecordFile = record_file_name;
-			}
+			// A relative name is taken under persistentDataPath.
+			if (string.IsNullOrEmpty(record_file_name)) {
+				mRecordFile = _RecordTempFile;
+			} else
+				mRecordFile = record_file_name;
+			// The root has already run Initialize, so the commands are allocated or loaded here.
+			Initialize(mRoot);
 		}
 		
 		/// <summary>
@@ -219,7 +218,7 @@ namespace Bravetec
 			
 			
 			try {
-				string _file_path = Application.persistentDataPath + "/" + _RecordTempFile;
+				string _file_path = Path.Combine(Application.persistentDataPath, mRecordFile);
 				DebugUtils.Log("Save Record : => " + _file_path);
 				
 				if (!Directory.Exists(Application.persistentDataPath)) {
@@ -254,7 +253,7 @@ namespace Bravetec
 			
 			mCommands = new List<RedCommand>();
 			
-			string _file_path = Application.persistentDataPath + "/" + _RecordTempFile;
+			string _file_path = Path.Combine(Application.persistentDataPath, mRecordFile);
 			
 			try {
 				using (StreamReader _sr = File.OpenText(_file_path)) {

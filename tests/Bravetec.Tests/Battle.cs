@@ -11,12 +11,17 @@ namespace Bravetec.Tests
     /// A root over the shipped tables in data/, as the example's host makes it, recording every
     /// message the disposer is handed.
     /// </summary>
-    public class Battle
+    public class Battle : IScMsgDispose
     {
         public static readonly string DataDir = FindData();
         public readonly ScRoot Root;
         public readonly List<IScMsgBase> Messages = new List<IScMsgBase>();
         public Action<IScMsgBase> OnMessage;
+        /// <summary>
+        /// When set, each frame's message stream is added to it before the messages are handed on.
+        /// </summary>
+        public MsgDataList Saved;
+        readonly ScDisDaCenter mCenter = new ScDisDaCenter();
 
         static string FindData()
         {
@@ -35,10 +40,11 @@ namespace Bravetec.Tests
 
         public Battle(ScBattleStartInfo info = null, Action<ScRoot> setup = null, float x = 0, float y = 0, float width = 100, float length = 100)
         {
-            ScDisDaCenter center = new ScDisDaCenter();
+            // Movers step on even frames, so each battle starts from the same frame count.
+            Time.frameCount = 0;
             foreach (ScDefineDisMsgEnum kind in Enum.GetValues(typeof(ScDefineDisMsgEnum)))
-                center.AddDisposeHandle(kind, (k, msg) => { Messages.Add(msg); if (OnMessage != null) OnMessage(msg); });
-            Root = new ScRoot(center, Tables(), x, y, width, length);
+                mCenter.AddDisposeHandle(kind, (k, msg) => { Messages.Add(msg); if (OnMessage != null) OnMessage(msg); });
+            Root = new ScRoot(this, Tables(), x, y, width, length);
             Root.Astar = new math.sqt.Extensions.mod.pathfinding.NiceAstarPath();
             if (info != null) Root.Battle.startInfo = info;
             if (setup != null) setup(Root);
@@ -48,7 +54,7 @@ namespace Bravetec.Tests
         /// <summary>
         /// The shipped level, handed to the root as the example's pve start does.
         /// </summary>
-        public static Battle OfLevel(string level, ScBattleStartInfo info = null)
+        public static Battle OfLevel(string level, ScBattleStartInfo info = null, Action<ScRoot> setup = null)
         {
             var data = new Level.ScLevelData();
             Tables();
@@ -59,6 +65,7 @@ namespace Bravetec.Tests
                 root.LevelData = data;
                 root.EventDataset = data.mLevelEventDataset;
                 root.Astar = data.mLevelAstar;
+                if (setup != null) setup(root);
             }, (float)rect.X, (float)rect.Y, (float)rect.Width, (float)rect.Height);
         }
 
@@ -68,6 +75,17 @@ namespace Bravetec.Tests
         public static Battle OfEvents(string json)
         {
             return new Battle(null, root => root.EventDataset = Event.ScEventDataset.Deserialize(json));
+        }
+
+        public void DisposeMsg(ScMsgSteam stream)
+        {
+            if (Saved != null)
+            {
+                var set = new List<List<IScMsgBase>>();
+                foreach (Stack<IScMsgBase> kind in stream.MsgPack) set.Add(new List<IScMsgBase>(kind));
+                Saved.AddMsg((uint)Time.frameCount, set);
+            }
+            mCenter.DisposeMsg(stream);
         }
 
         public ScUnit Spawn(int id, float x, float z, int team)
