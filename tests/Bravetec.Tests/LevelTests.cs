@@ -21,6 +21,19 @@ namespace Bravetec.Tests
             Assert.Equal(new uint[] { 3001, 2002, 2002, 2002, 2002 }, result.teamCouns.Single(t => t.teamId == 2).unitLists);
         }
 
+        [Fact]
+        public void LevelTrackAndSlotNodeGuideTheirUnits()
+        {
+            var b = Battle.OfLevel("level1");
+            var scout = b.Spawn(1006, -25, 6, 1);
+            var defender = b.Spawn(2003, 21, 1, 2);
+            b.Run(3f);
+            Assert.InRange((float)scout.CurPos.x, -21.5f, -19.5f);
+            Assert.InRange((float)scout.CurPos.z, 6.2f, 7f);
+            Assert.True(defender.SoldierAttribute.isShieldState);
+            Assert.InRange(((UnityEngine.Vector3)defender.CurPos - new UnityEngine.Vector3(16, 0, 1)).magnitude, 0f, 0.5f);
+        }
+
         const string SpawnOnCondition = @"[
   {""TypeID"": 4, ""id"": 0, ""Enabled"": false, ""Name"": ""spawn@E"", ""Pos"": {""x"": 0, ""y"": 0, ""z"": 0}, ""Dir"": {""x"": 1, ""y"": 0, ""z"": 0}, ""TeamID"": 1, ""UnitTableID"": 1001, ""UnitTag"": ""new""},
   {""TypeID"": 3, ""id"": 1, ""Enabled"": true, ""Name"": ""check"", ""TargetResult"": true,
