@@ -19,6 +19,8 @@ namespace Bravetec.Tests
             Assert.Equal(1, rifle._unitAIType);
             Assert.Equal("100", tables.GetGlobalData(ScGlobalDataId.DefenseFactor).value);
             Assert.Equal(1001, tables.GetGroupData(1)._UnitGroupUnitId);
+            Assert.Equal("103", tables.GetHeroData(2).skillId);
+            Assert.True(tables.GetHeroData(2).autoDevour);
         }
 
         [Fact]
