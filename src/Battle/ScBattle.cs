@@ -51,7 +51,6 @@ namespace Bravetec.Battle
         private int mBulletCount = 0;
 
         public float ElapsedTime { get { return mElapsedTime; } }
-        public ScBattleStatus Status { get { return mStatus; } }
         public ScPlayer GetScPlayer { get { return mPlayer; } }
 
         public void Initialize(ScRoot root)

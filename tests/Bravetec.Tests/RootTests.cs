@@ -12,8 +12,8 @@ namespace Bravetec.Tests
         {
             var info = new ScBattleStartInfo { battleDataId = 1, selectedArmyList = { 1, 2 } };
             var b = new Battle(info);
-            Assert.Equal(ScBattleStatus.InProgress, b.Root.Battle.Status);
             b.Run(0.05f);
+            Assert.Equal(ScBattleStatus.InProgress, b.Messages.OfType<ScBattleStatusMsg>().Single().status);
             ScBattleInfoMsg start = b.Messages.OfType<ScBattleInfoMsg>().Single();
             Assert.Equal(1, start.battleDataId);
             Assert.Equal(60, start.leftSecond);
