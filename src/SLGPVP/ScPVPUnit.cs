@@ -76,9 +76,8 @@ namespace Bravetec.SLGPVP
         }
 
         /// <summary>
-        /// Once the unit has reached its cell, the grid object takes one step toward the target
-        /// (around a blocked cell if it can; a body that cannot step gives up). The unit moves at
-        /// Speed to its new cell.
+        /// Once the unit has reached its cell, the grid object takes one step toward the target; a
+        /// body that cannot step gives up. The unit moves at Speed to its new cell.
         /// </summary>
         public void Update(float dt)
         {
