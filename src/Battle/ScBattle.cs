@@ -70,9 +70,6 @@ namespace Bravetec.Battle
                 info.currentEnergy = mBattleData.skillEnergy;
                 info.maxPopulation = mBattleData.population;
             }
-            ScPlayerInfoMsg infoMsg = new ScPlayerInfoMsg();
-            infoMsg.armyInfoList = new List<ScPlayerInfoMsg.ArmyInfo>();
-            infoMsg.skillInfoList = new List<ScPlayerInfoMsg.SkillInfo>();
             for (int i = 0; i < startInfo.selectedArmyList.Count; i++)
             {
                 ScArmyInfo army = new ScArmyInfo();
@@ -81,12 +78,6 @@ namespace Bravetec.Battle
                 army.unitData = mRoot.TableMgr.GetUnitData(army.groupData._UnitGroupUnitId);
                 army.totalCooldown = army.groupData._UnitGroupCD;
                 info.armyInfoList.Add(army);
-
-                ScPlayerInfoMsg.ArmyInfo armyMsg = new ScPlayerInfoMsg.ArmyInfo();
-                armyMsg.totalCooldown = army.totalCooldown;
-                armyMsg.groupDataId = (int)army.groupData.id;
-                armyMsg.unitDataId = army.groupData._UnitGroupUnitId;
-                infoMsg.armyInfoList.Add(armyMsg);
             }
             mElapsedTime = 0f;
             mLeftSecond = LeftSecond;
@@ -99,6 +90,26 @@ namespace Bravetec.Battle
             battleMsg.battleDataId = startInfo.battleDataId;
             battleMsg.status = mStatus;
             mRoot.Sc2Cs.Collect(battleMsg);
+            SendPlayerInfo();
+        }
+
+        /// <summary>
+        /// Tells the client the player's armies, resources and population.
+        /// </summary>
+        private void SendPlayerInfo()
+        {
+            ScPlayerInfo info = mPlayer.playerInfo;
+            ScPlayerInfoMsg infoMsg = new ScPlayerInfoMsg();
+            infoMsg.armyInfoList = new List<ScPlayerInfoMsg.ArmyInfo>();
+            infoMsg.skillInfoList = new List<ScPlayerInfoMsg.SkillInfo>();
+            foreach (ScArmyInfo army in info.armyInfoList)
+            {
+                ScPlayerInfoMsg.ArmyInfo armyMsg = new ScPlayerInfoMsg.ArmyInfo();
+                armyMsg.totalCooldown = army.totalCooldown;
+                armyMsg.groupDataId = (int)army.groupData.id;
+                armyMsg.unitDataId = army.groupData._UnitGroupUnitId;
+                infoMsg.armyInfoList.Add(armyMsg);
+            }
             infoMsg.currentBullet = info.CurrentBulletCount;
             infoMsg.currentEnergy = info.currentEnergy;
             infoMsg.currentPopulation = info.CurrentPopulationCount;
@@ -108,7 +119,7 @@ namespace Bravetec.Battle
 
         private int LeftSecond
         {
-            get { return mBattleData == null ? 0 : (int)System.Math.Ceiling(mBattleData.time - mElapsedTime); }
+            get { return mBattleData == null ? 0 : System.Math.Max(0, (int)System.Math.Ceiling(mBattleData.time - mElapsedTime)); }
         }
 
         public void ChangeStatus(ScBattleStatus status)
@@ -156,6 +167,11 @@ namespace Bravetec.Battle
                 ScPlayerUpdateMsg msg = new ScPlayerUpdateMsg();
                 msg.currentBullet = mBulletCount;
                 mRoot.Sc2Cs.Collect(msg);
+            }
+            if (mPlayer.playerInfo.currentPopulation != mRoot.UnitMgr.GetCurrentPopulation(0))
+            {
+                mPlayer.playerInfo.currentPopulation = mRoot.UnitMgr.GetCurrentPopulation(0);
+                SendPlayerInfo();
             }
             if (mLeftSecond != LeftSecond)
             {

@@ -208,6 +208,7 @@ namespace Bravetec.Event
                     {
                         mGameWin = true;
                         isGameOver = true;
+                        GoeMsg.mCommand.cmdGOType = ScGlobalLevelMsg.GameOver_Type.GOTYPE_TIMESOUT;
                     }
                 }
 
@@ -217,6 +218,7 @@ namespace Bravetec.Event
                     {
                         mGameWin = false;
                         isGameOver = true;
+                        GoeMsg.mCommand.cmdGOType = ScGlobalLevelMsg.GameOver_Type.GOTYPE_TIMESOUT;
                     }
                 }
 
@@ -230,6 +232,7 @@ namespace Bravetec.Event
                         {
                             mGameWin = true;
                             isGameOver = true;
+                            GoeMsg.mCommand.cmdGOType = ScGlobalLevelMsg.GameOver_Type.GOTYPE_KILL;
                         }
                     }
                 }
@@ -253,6 +256,7 @@ namespace Bravetec.Event
                 {
                     mGameWin = true;
                     isGameOver = true;
+                    GoeMsg.mCommand.cmdGOType = ScGlobalLevelMsg.GameOver_Type.GOTYPE_KILL;
                 }
             }
             // Lose conditions are checked only if no win has been found, so a win always takes
@@ -266,6 +270,7 @@ namespace Bravetec.Event
                         if(!mGameWin)
                             mGameWin = false;
                         isGameOver = true;
+                        GoeMsg.mCommand.cmdGOType = ScGlobalLevelMsg.GameOver_Type.GOTYPE_KILL;
                     }
                 }
             }

@@ -144,7 +144,7 @@ namespace Bravetec.Event
                 if (productionInfo == null)
                     return;
                 mProductionRun = new ScProductionRun(
-                    productionInfo, Mgr.GetRoot().UnitMgr, Data.Pos.ToUVe3(), Data.Dir.ToUVe3(), (int)Data.TeamID, Data.UnitTag, Data.GuideTarget);
+                    productionInfo, Mgr.GetRoot().UnitMgr, Data.Pos.ToUVe3(), Data.Dir.ToUVe3(), Mgr.GetRoot().GetBattle().GetPVPTeam((int)Data.TeamID), Data.UnitTag, Data.GuideTarget);
                 mProductionRun.Reset();
             }
             else

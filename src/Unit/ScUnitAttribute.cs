@@ -760,11 +760,6 @@ namespace Bravetec.Unit
             set;
         }
 
-        /// <summary>
-        /// This hit info comes from the pool and is reused for every buff-damage report. Destroy
-        /// returns it to the pool.
-        /// </summary>
-        protected ScHitInfo mBuffHurtInfo = ObjectPool<ScHitInfo>.Claim();
         public void Hurt(fInt hurt)
         {
             // Both the global and the per-unit ignore flags skip every HP and shield change. A
@@ -840,8 +835,10 @@ namespace Bravetec.Unit
                 if (bufh != 0)
                 {
                     Hurt(bufh);
-                    mBuffHurtInfo.Hurt = bufh;
-                    UpdateHitinfoMsg(null, mBuffHurtInfo);
+                    // Each report claims its own hit info: ResetMsg returns it to the pool.
+                    ScHitInfo buffHurtInfo = ObjectPool<ScHitInfo>.Claim();
+                    buffHurtInfo.Hurt = bufh;
+                    UpdateHitinfoMsg(null, buffHurtInfo);
                     mBuffHurt.Reset();
                 }
             }
@@ -955,11 +952,6 @@ namespace Bravetec.Unit
         /// </summary>
         public virtual void Destroy()
         {
-            if (mBuffHurtInfo != null)
-            {
-                ObjectPool<ScHitInfo>.Release(mBuffHurtInfo);
-            }
-
             RemoveQuadSpace();
 
             if (mLogicAI != null) mLogicAI.Destroy();

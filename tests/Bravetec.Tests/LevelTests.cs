@@ -72,12 +72,14 @@ namespace Bravetec.Tests
             killed.Root.UnitMgr.GetUnit(0).UnitAttribute.Hurt(1000);
             killed.Run(10f, () => killed.Messages.OfType<ScGlobalLevelMsg>().Any());
             Assert.Equal(ScGlobalLevelMsg.GameResoult.GOERESULT_WIN, killed.Messages.OfType<ScGlobalLevelMsg>().Single().mCommand.cmdGameOver);
+            Assert.Equal(ScGlobalLevelMsg.GameOver_Type.GOTYPE_KILL, killed.Messages.OfType<ScGlobalLevelMsg>().Single().mCommand.cmdGOType);
             Assert.True(killed.Root.Battle.ElapsedTime < 2f);
             Assert.True(killed.Root.IgnoreHurt);
 
             var waited = Battle.OfEvents(KillOrTime);
             waited.Run(10f, () => waited.Messages.OfType<ScGlobalLevelMsg>().Any());
             Assert.Equal(ScGlobalLevelMsg.GameResoult.GOERESULT_LOSE, waited.Messages.OfType<ScGlobalLevelMsg>().Single().mCommand.cmdGameOver);
+            Assert.Equal(ScGlobalLevelMsg.GameOver_Type.GOTYPE_TIMESOUT, waited.Messages.OfType<ScGlobalLevelMsg>().Single().mCommand.cmdGOType);
             Assert.InRange(waited.Root.Battle.ElapsedTime, 5f, 5.2f);
         }
     }

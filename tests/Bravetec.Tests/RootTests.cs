@@ -1,6 +1,7 @@
 using System.Linq;
 using Bravetec.Battle;
 using Bravetec.Player;
+using UnityEngine;
 using Xunit;
 
 namespace Bravetec.Tests
@@ -11,7 +12,7 @@ namespace Bravetec.Tests
         public void BattleStartsFromItsDataAndReportsClockAndBullets()
         {
             var info = new ScBattleStartInfo { battleDataId = 1, selectedArmyList = { 1, 2 } };
-            var b = new Battle(info);
+            var b = Battle.OfLevel("level1", info);
             b.Run(0.05f);
             Assert.Equal(ScBattleStatus.InProgress, b.Messages.OfType<ScBattleStatusMsg>().Single().status);
             ScBattleInfoMsg start = b.Messages.OfType<ScBattleInfoMsg>().Single();
@@ -29,9 +30,18 @@ namespace Bravetec.Tests
             Assert.Equal(58, b.Messages.OfType<ScBattleUpdateMsg>().Last().leftSecond);
             Assert.Equal(15, b.Messages.OfType<ScPlayerUpdateMsg>().Last().currentBullet);
 
+            Assert.True(b.Root.UnitMgr.CreateGroupUnit(1001, 1, new Vector3(-18, 0, 0), new[] { Vector3.zero, new Vector3(0, 0, 1.5f), new Vector3(0, 0, -1.5f) }));
+            b.Run(0.1f);
+            Assert.Equal(3, b.Messages.OfType<ScPlayerInfoMsg>().Last().currentPopulation);
+            Enumerable.Range(0, b.Root.UnitMgr.UnitCount).Select(b.Root.UnitMgr.GetUnit).First(u => u.usePopulation).UnitAttribute.Hurt(1000);
+            b.Run(60f);
+            Assert.Equal(2, b.Messages.OfType<ScPlayerInfoMsg>().Last().currentPopulation);
+            Assert.Equal(0, b.Messages.OfType<ScBattleUpdateMsg>().Min(m => m.leftSecond));
+
             b.Root.Battle.ChangeStatus(ScBattleStatus.None);
+            float stopped = b.Root.Battle.ElapsedTime;
             b.Run(1f);
-            Assert.InRange(b.Root.Battle.ElapsedTime, 2.45f, 2.55f);
+            Assert.Equal(stopped, b.Root.Battle.ElapsedTime);
             Assert.Equal(ScBattleStatus.None, b.Messages.OfType<ScBattleStatusMsg>().Last().status);
         }
 
@@ -49,13 +59,19 @@ namespace Bravetec.Tests
             Assert.InRange(at, 0.95f, 1.1f);
         }
 
+        const string TwoWaves = @"[{""TypeID"": 0, ""id"": 0, ""Enabled"": true, ""Name"": ""wave@E"", ""Pos"": {""x"": 22, ""y"": 0, ""z"": 0}, ""Dir"": {""x"": -1, ""y"": 0, ""z"": 0},
+  ""TeamID"": 2, ""Productions"": [1, 1], ""TimeSpans"": [0, 0], ""UnitTag"": ""enemy""}]";
+
         [Fact]
         public void PvpTeamTwoSeesTheSidesSwapped()
         {
             var first = new Battle(new ScBattleStartInfo { pvpTeamID = 1 }).Root.Battle;
-            var second = new Battle(new ScBattleStartInfo { pvpTeamID = 2 }).Root.Battle;
+            var second = new Battle(new ScBattleStartInfo { pvpTeamID = 2 }, root => root.EventDataset = Event.ScEventDataset.Deserialize(TwoWaves));
             Assert.Equal(new[] { 1, 2, 3 }, new[] { 1, 2, 3 }.Select(first.GetPVPTeam));
-            Assert.Equal(new[] { 2, 1, 3 }, new[] { 1, 2, 3 }.Select(second.GetPVPTeam));
+            Assert.Equal(new[] { 2, 1, 3 }, new[] { 1, 2, 3 }.Select(second.Root.Battle.GetPVPTeam));
+            second.Run(12f);
+            var units = Enumerable.Range(0, second.Root.UnitMgr.UnitCount).Select(second.Root.UnitMgr.GetUnit);
+            Assert.Equal(Enumerable.Repeat(1, 8), units.Select(u => u.UnitAttribute.TeamID));
         }
     }
 }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using Bravetec.QuadSpace;
+using Bravetec.Skill;
 using Bravetec.Unit;
 using Fixedpoint;
 using UnityEngine;
@@ -59,6 +60,7 @@ namespace Bravetec.Tests
             Assert.Equal(0.5f, (float)rifleman.UnitAttribute.AdditionAttackPercent.FCurValue, 3);
             b.Run(2.5f);
             Assert.Equal(0f, (float)rifleman.UnitAttribute.AdditionAttackPercent.FCurValue, 3);
+            Assert.Equal(1u, b.Root.GetMgr<ScCollectorMgr>().ToProtoMsg().buffDatas.Single().count);
         }
 
         [Fact]
@@ -72,6 +74,16 @@ namespace Bravetec.Tests
             Assert.Equal(40f, wounded.UnitAttribute.HP);
             b.Run(5f);
             Assert.True(wounded.UnitAttribute.HP > 40f);
+
+            // A damage-over-time share each frame, beside the heals: each hit is reported with its own value.
+            wounded.UnitAttribute.Hurt(60);
+            ScBuffAffectAttribute poison = wounded.UnitAttribute.AllotBuffAffectAtt(0);
+            var hurts = new List<float>();
+            b.OnMessage = msg => { if (msg is ScUnitMsg u && u.GetEntityUID() == wounded.UID) hurts.AddRange(u.HitInfos.Select(h => h.Hurt)); };
+            int frames = 0;
+            b.Run(3f, () => { frames++; poison.Add((fInt)0.25f); return false; });
+            Assert.Equal(frames, hurts.Count(h => h == 0.25f));
+            Assert.Contains(-15f, hurts);
         }
 
         [Fact]
