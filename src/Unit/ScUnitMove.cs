@@ -649,8 +649,14 @@ namespace Bravetec.Unit
                         mTargetPosition = (fVector3)p2;
                     }
 
-                    // Linecast returns true when blocked. A clear line skips the search.
-                    if (!gridGraph.Linecast(p1, p2))
+                    // Linecast returns true when blocked and does not look at tags, so the line is
+                    // also sampled every half node for nodes the seeker may not cross. A clear line
+                    // skips the search.
+                    bool clear = !gridGraph.Linecast(p1, p2);
+                    int samples = (int)((p2 - p1).magnitude / (gridGraph.nodeSize * 0.5f)) + 1;
+                    for (int i = 0; clear && i <= samples; i++)
+                        clear = gridGraph.PointOnGraphIsWalkable(Vector3.Lerp(p1, p2, (float)i / samples), mNiceSeeker.traversableTags);
+                    if (clear)
                     {
                         conPathCalc = false;
                     }

@@ -133,7 +133,8 @@ namespace Pathfinding
         }
 
         // The nearest node (by distance to its centre; the first in row order on ties) that suits the
-        // constraint. clampedPosition is that node's centre. node is null when none suits.
+        // constraint. clampedPosition is position clamped into that node's cell, a hair inside its
+        // border, at the node's height. node is null when none suits.
         public override NNInfo GetNearestForce(Vector3 position, NNConstraint constraint)
         {
             NNInfo info = new NNInfo();
@@ -148,7 +149,13 @@ namespace Pathfinding
                 if (dist > limit || dist >= best || !constraint.Suitable(n)) continue;
                 best = dist;
                 info.node = n;
-                info.clampedPosition = n.position;
+            }
+            if (info.node != null)
+            {
+                Vector3 c = info.node.position;
+                float half = nodeSize * 0.499f;
+                info.clampedPosition = new Vector3(Math.Clamp(position.x, c.x - half, c.x + half), c.y,
+                    Math.Clamp(position.z, c.z - half, c.z + half));
             }
             return info;
         }

@@ -48,8 +48,9 @@ namespace Bravetec.Tests
 
             var replayed = Battle.OfLevel("level1", null, root => root.RecordMgr.Setup(ScRecordMgr.RecordState.RS_PLAY, file));
             List<string> second = Watch(replayed);
-            replayed.Run(10f);
-            Assert.Equal(6, first.Count);
+            replayed.Run(120f, () => replayed.Messages.OfType<ScGlobalLevelMsg>().Any());
+            // The five soldiers, the god skill's blast and a grenade's blast before the win.
+            Assert.Equal(7, first.Count);
             Assert.Equal(first, second);
             File.Delete(file);
         }

@@ -25,6 +25,8 @@ namespace Bravetec.Tests
             Assert.True(packed.Length < text.Length);
             Assert.Equal(text, CompressUtils.DecompressString(packed));
             Assert.Null(CompressUtils.DecompressBytes(new byte[] { 1, 2, 3, 4 }));
+            // No text packs to zlib's stream of no bytes, which any zlib reader takes.
+            Assert.Equal("eJwDAAAAAAE=", CompressUtils.CompressString(""));
         }
 
         [Fact]
