@@ -16,6 +16,7 @@ namespace Bravetec.Tests
             var over = b.Messages.OfType<ScGlobalLevelMsg>().Single();
             Assert.Equal(ScGlobalLevelMsg.GameResoult.GOERESULT_LOSE, over.mCommand.cmdGameOver);
             Assert.InRange(b.Root.Battle.ElapsedTime, 89.9f, 90.2f);
+            Assert.Equal(0, b.Messages.OfType<Bravetec.Battle.ScBattleUpdateMsg>().Min(m => m.leftSecond));
             Assert.Contains(b.Messages.OfType<ScLevelHintMsg>(), h => h.mCommand.battleHint == "reinforcements");
             var result = b.Root.GetMgr<ScCollectorMgr>().ToProtoMsg();
             Assert.Equal(new uint[] { 3001, 2002, 2002, 2002, 2002 }, result.teamCouns.Single(t => t.teamId == 2).unitLists);

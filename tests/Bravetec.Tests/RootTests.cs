@@ -34,9 +34,8 @@ namespace Bravetec.Tests
             b.Run(0.1f);
             Assert.Equal(3, b.Messages.OfType<ScPlayerInfoMsg>().Last().currentPopulation);
             Enumerable.Range(0, b.Root.UnitMgr.UnitCount).Select(b.Root.UnitMgr.GetUnit).First(u => u.usePopulation).UnitAttribute.Hurt(1000);
-            b.Run(60f);
+            b.Run(1f);
             Assert.Equal(2, b.Messages.OfType<ScPlayerInfoMsg>().Last().currentPopulation);
-            Assert.Equal(0, b.Messages.OfType<ScBattleUpdateMsg>().Min(m => m.leftSecond));
 
             b.Root.Battle.ChangeStatus(ScBattleStatus.None);
             float stopped = b.Root.Battle.ElapsedTime;
