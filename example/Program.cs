@@ -9,6 +9,7 @@ namespace Example
     /// tables, then run what the command names.
     ///   tables DATA            one line per registered table with its row count
     ///   pve DATA [LEVEL] [SECONDS]
+    ///   msgs DATA FILE         the messages a pve run saved to FILE
     ///   slg DATA PLAYERS [SEED]
     ///   slgshow DATA PLAYERS [SEED]
     /// </summary>
@@ -18,7 +19,7 @@ namespace Example
         {
             if (args.Length < 2)
             {
-                Console.WriteLine("usage: Example tables|pve|slg|slgshow DATA [...]");
+                Console.WriteLine("usage: Example tables|pve|msgs|slg|slgshow DATA [...]");
                 return 2;
             }
             UnityEngine.Resources.RootPath = args[1];
@@ -31,6 +32,9 @@ namespace Example
                     return 0;
                 case "pve":
                     PveStart.Run(tables, args);
+                    return 0;
+                case "msgs":
+                    PveStart.Show(args);
                     return 0;
                 case "slg":
                     SlgStart.Run(tables, args);

@@ -17,7 +17,7 @@ namespace Example
     ///   pve DATA [LEVEL] [SECONDS] [OPTION...]   loads the level, prints every message of each
     ///       frame, then the battle result once the game is over or the time is up. Options:
     ///   record FILE / play FILE   record the player's commands to FILE, or play them from it
-    ///   save FILE                 save the run's message stream (MsgDataList) to FILE
+    ///   save FILE                 save the run's message stream (MsgDataList) to FILE; msgs DATA FILE prints it
     ///   summon T GROUP X Z        at T seconds the player summons GROUP around (X, 0, Z)
     ///   skill T EXPLODE X Z       at T seconds the player casts the god skill EXPLODE at (X, 0, Z)
     /// </summary>
@@ -95,6 +95,7 @@ namespace Example
                 Time.frameCount++;
                 root.Update(FrameTime);
             }
+            if (!over) root.RecordMgr.EndRecord();
             Console.WriteLine("result " + Describe(root.GetMgr<ScCollectorMgr>().ToProtoMsg()));
             if (saveFile != null) saver.Saved.Save(saver.Saved.mAllMsg, saveFile);
         }
@@ -106,8 +107,24 @@ namespace Example
         {
             if (order == "summon")
                 root.UnitMgr.CreateGroupUnit(root.TableMgr.GetGroupData(id)._UnitGroupUnitId, id, pos, Formation);
-            else
+            else if (order == "skill")
                 root.SkillMgr.CreateExplode(id, pos, new Vector3(1, 0, 0), 1);
+        }
+
+        /// <summary>
+        /// msgs DATA FILE: the message stream that save wrote to FILE, loaded with MsgDataList.Load
+        /// and printed message by message, each behind the number of its set (one frame's messages
+        /// of one kind).
+        /// </summary>
+        public static void Show(string[] args)
+        {
+            List<List<List<IScMsgBase>>> sets = null;
+            try { sets = new MsgDataList().Load(args[2]); }
+            catch (Exception e) { Console.WriteLine(args[2] + " does not load: " + e.Message); return; }
+            if (sets == null) { Console.WriteLine(args[2] + " does not load: no such file"); return; }
+            for (int i = 0; i < sets.Count; i++)
+                foreach (List<IScMsgBase> kind in sets[i])
+                    foreach (IScMsgBase msg in kind) Console.WriteLine(i + " " + Describe(msg));
         }
 
         /// <summary>

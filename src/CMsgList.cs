@@ -4,7 +4,7 @@ using ProtoBuf;
 namespace ProtoMsg
 {
     /// <summary>
-    /// The saved message stream of a battle (MsgDataList): one Msg per AddMsg call.
+    /// The saved message stream of a battle (MsgDataList): one Msg per message kind of each AddMsg call.
     /// </summary>
     [ProtoContract]
     public class CMsgList

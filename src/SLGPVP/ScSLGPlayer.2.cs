@@ -127,8 +127,6 @@ namespace Bravetec.SLGPVP
                 //循环整个兵种 等级从高到底
                 for (int lv = 4; lv >= 1; lv--)
                 {
-                    // Levels from high to low, and within a level the accounts in list order, so the
-                    // recovery budget goes to the highest level first.
                     for (int j = 0; j < dicType[item].Count; j++)
                     {
                         //等级匹配

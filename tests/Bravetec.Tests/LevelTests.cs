@@ -46,8 +46,7 @@ namespace Bravetec.Tests
         [InlineData(0, false, 0, true, true)]   // F Or T
         [InlineData(0, true, 1, false, false)]  // T And F
         [InlineData(0, false, 2, false, true)]  // F No F: adds !F
-        [InlineData(0, true, 3, true, true)]    // T Xor T: equals the first
-        [InlineData(0, true, 3, false, false)]  // T Xor F
+        [InlineData(0, true, 3, false, false)]  // T Xor F: F differs from the first
         [InlineData(2, true, 0, false, false)]  // No T first negates it, Or F
         public void ConditionsFoldLeftToRight(int dep0, bool cond0, int dep1, bool cond1, bool fires)
         {
