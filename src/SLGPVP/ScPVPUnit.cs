@@ -76,8 +76,9 @@ namespace Bravetec.SLGPVP
         }
 
         /// <summary>
-        /// Once the unit has reached its cell, the grid object takes one step toward the target; a
-        /// body that cannot step gives up. The unit moves at Speed to its new cell.
+        /// Once the unit has reached its cell, the grid object takes one step toward the target
+        /// (around a blocked cell if it can); a body whose step would not bring it closer stays on
+        /// its cell and gives up. The unit moves at Speed to its new cell.
         /// </summary>
         public void Update(float dt)
         {
@@ -88,13 +89,18 @@ namespace Bravetec.SLGPVP
             {
                 int x = mGriObj.lb_x + Math.Sign(mTargetX - mGriObj.lb_x);
                 int y = mGriObj.lb_y + Math.Sign(mTargetY - mGriObj.lb_y);
-                if (mEnableTry && mMap.Occupying(x, y, mGriObj, true))
+                int from_x = mGriObj.lb_x;
+                int from_y = mGriObj.lb_y;
+                if (mEnableTry && mMap.Occupying(x, y, mGriObj, true) && Far(mGriObj.lb_x, mGriObj.lb_y) < Far(from_x, from_y))
                 {
                     mNeedUpdateObj = true;
                     needMoved = mGriObj.lb_x != mTargetX || mGriObj.lb_y != mTargetY;
                 }
                 else
+                {
+                    mMap.Occupying(from_x, from_y, mGriObj);
                     needMoved = false;
+                }
             }
 
             if (mNeedUpdateObj)
@@ -110,6 +116,14 @@ namespace Bravetec.SLGPVP
                 else
                     mUnit.CurPos = pos + to.normalized * step;
             }
+        }
+
+        /// <summary>
+        /// Squared distance in cells from (x, y) to the target point.
+        /// </summary>
+        private int Far(int x, int y)
+        {
+            return (mTargetX - x) * (mTargetX - x) + (mTargetY - y) * (mTargetY - y);
         }
 
         /// <summary>

@@ -151,15 +151,19 @@ namespace Bravetec.SLGPVP
         
         /// <summary>
         /// Adds to KillCount instead of replacing it, with total supplied by the caller. Math.Round
-        /// rounds halves to even, so a 22.5 share gives 22.
+        /// rounds halves to even, so a 22.5 share gives 22. Returns the kills it added.
         /// </summary>
-        public void RefrushKillCount(float total_kill, float total)
+        public long RefrushKillCount(float total_kill, float total)
         {
+            long credited = 0;
             for (int i = 0; i < Accounts.Count; i++)
             {
                 float com = Accounts[i].Army.Attack * Accounts[i].Army.Count;
-                Accounts[i].KillCount += (long)System.Math.Round(com / total * total_kill);
+                long kill = (long)System.Math.Round(com / total * total_kill);
+                Accounts[i].KillCount += kill;
+                credited += kill;
             }
+            return credited;
         }
     }
 }

@@ -85,7 +85,7 @@ namespace Bravetec.Tests
         [Fact]
         public void DeadKillAndInjuredAccounting()
         {
-            // The attacker's rifles (two levels) and snipers each dealt half of the 3010 HP the
+            // The attacker's rifles (two levels) and snipers dealt 1490 and 1520 of the 3010 HP the
             // defender's rifles lost: 301 dead, of which 50% may be injured but only 100 beds exist.
             ScSLGPlayer a = Player(0, new[] { 1, 2, 0, 0, 0, 0, 0, 0, 0 }, Army(1, 1, 100, 10), Army(1, 2, 100, 10), Army(2, 1, 100, 10));
             ScSLGPlayer d = Player(1, new[] { 1, 0, 0, 0, 0, 0, 0, 0, 0 }, Army(1, 1, 1000, 10));
@@ -94,16 +94,18 @@ namespace Bravetec.Tests
             camps[0].Start();
             camps[1].Start();
             camps[1][0].CurHP -= 3010;
-            camps[0][0].ExportHurt[0] = 1505;
-            camps[0][1].ExportHurt[0] = 1505;
+            camps[0][0].ExportHurt[0] = 1490;
+            camps[0][1].ExportHurt[0] = 1520;
 
             pvp.Account(camps, "0,0", "0,0.5");
 
             ScSLGAccount dead = d.Accounts[0];
             Assert.Equal(100, dead.InjuredNum);
             Assert.Equal(301 - 100, dead.DeadCount);
+            // The rifles' 149 kills split 74.5 + 74.5, rounded to 74 + 74; the camp gives the lost
+            // kill to its first account, so the kills add up to the defender's dead.
             Assert.Equal(301, a.GetKill());
-            Assert.Equal(new long[] { 76, 75, 150 }, a.Accounts.Select(x => x.KillCount));
+            Assert.Equal(new long[] { 75, 74, 152 }, a.Accounts.Select(x => x.KillCount));
             Assert.All(a.Accounts, x => Assert.Equal(0, x.DeadCount));
 
             ScSLGPVPResult res = new ScSLGPVPResult();
@@ -117,14 +119,28 @@ namespace Bravetec.Tests
         [Fact]
         public void ShownBattleRunsToItsEndWithTheCoreResult()
         {
+            // The display's placement draws from Unity's Random; a fixed seed keeps it the same run to run.
+            UnityEngine.Random.InitState(1);
             Battle b = new Battle(width: 100, length: 60);
-            ScSLGPVPBattle battle = new ScSLGPVPBattle(ShippedInfo(), b.Root);
+            ScSLGPVPInfo info = ShippedInfo();
+            // A wall of obstacle cells (x 62, y 12 to 38) stands across the attacking rifles' march.
+            info.MapData = info.MapData.Replace("[80, 40", "[" + string.Concat(Enumerable.Range(12, 27).Select(y => "62, " + y + ", ")) + "80, 40");
+            ScSLGPVPBattle battle = new ScSLGPVPBattle(info, b.Root);
             List<ScSLGPVPMsg> msgs = new List<ScSLGPVPMsg>();
-            battle.OnDisposeMsg = msgs.Add;
+            ScBattPhalanx rifles = null;
+            int riflesAtSkill = -1;
+            battle.OnDisposeMsg = m =>
+            {
+                msgs.Add(m);
+                if (riflesAtSkill < 0 && m.param is ScSLGPVPState state && state.CampHps[0] < 1)
+                    riflesAtSkill = rifles.GetLivedNum();
+            };
             battle.EnableLog = true;
             battle.InitBattle();
-            battle.GetCamp4Slg(battle.ACamp).SetPVPUnitMovedTarget(UnityEngine.Vector3.zero, new UnityEngine.Vector3(4, 0, 0));
-            ScGridObj tank = battle.GetCamp4Slg(battle.ACamp).GetPhalax4Slg(battle.ACamp[3]).GetPVPUnit(0).GriObj;
+            ScBattCamp attackers = battle.GetCamp4Slg(battle.ACamp);
+            rifles = attackers.GetPhalax4Slg(battle.ACamp[0]);
+            attackers.SetPVPUnitMovedTarget(UnityEngine.Vector3.zero, new UnityEngine.Vector3(4, 0, 0));
+            ScGridObj tank = attackers.GetPhalax4Slg(battle.ACamp[3]).GetPVPUnit(0).GriObj;
             int tankX = tank.lb_x;
             for (int frame = 0; frame < 12000 && !battle.IsBattleEnd; frame++)
             {
@@ -144,6 +160,22 @@ namespace Bravetec.Tests
                     Assert.Equal(0, defenders.GetPhalax4Slg(battle.DCamp[i]).GetLivedNum());
             // The attackers marched 8 cells (4 m) forward on the grid.
             Assert.Equal(tankX + 8, tank.lb_x);
+            // The rifles blocked by the wall stopped there: every unit shown stands on its grid cell.
+            for (int i = 0; i < 9; i++)
+            {
+                ScBattPhalanx phalanx = battle.ACamp[i] == null ? null : attackers.GetPhalax4Slg(battle.ACamp[i]);
+                for (int k = 0; phalanx != null && k < phalanx.TotalNum; k++)
+                {
+                    if (phalanx.GetUnit(k) == null)
+                        continue;
+                    UnityEngine.Vector2 cell = UnityEngine.Vector2.zero;
+                    battle.GridMap.GridToWorldPos(phalanx.GetPVPUnit(k).GriObj.lb_x, phalanx.GetPVPUnit(k).GriObj.lb_y, ref cell);
+                    UnityEngine.Vector3 pos = phalanx.GetUnit(k).CurPosV3;
+                    Assert.InRange(new UnityEngine.Vector2(pos.x - cell.x - 0.25f, pos.z - cell.y - 0.25f).magnitude, 0f, 0.01f);
+                }
+            }
+            // The first skill round to hit the attackers leaves their rifles 52800 of 66000 HP: 7 of 9 units.
+            Assert.Equal(7, riflesAtSkill);
             Assert.Contains(msgs, m => m.type == (int)ScSLGPVPDisMsgType.SRT_HURT);
             Assert.Contains(msgs, m => m.param is ScSLGPVPSkillActived);
             battle.Destroy();
