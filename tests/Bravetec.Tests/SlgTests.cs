@@ -119,8 +119,6 @@ namespace Bravetec.Tests
         [Fact]
         public void ShownBattleRunsToItsEndWithTheCoreResult()
         {
-            // The display's placement draws from Unity's Random; a fixed seed keeps it the same run to run.
-            UnityEngine.Random.InitState(1);
             Battle b = new Battle(width: 100, length: 60);
             ScSLGPVPInfo info = ShippedInfo();
             // A wall of obstacle cells (x 62, y 12 to 38) stands across the attacking rifles' march.
