@@ -33,8 +33,9 @@ namespace Bravetec.Event
         public override bool Execute(float _dt)
         {
             // mTarget is set only by the create listener. If no unit with a matching tag was
-            // created before execution, this dereferences null.
-            mTarget.BuildAttribulte.RemoveAndUpdateReginon(0);
+            // created before execution, the region removal is skipped.
+            if (mTarget != null)
+                mTarget.BuildAttribulte.RemoveAndUpdateReginon(0);
             RaUpdateMsg.mCommand.RagionUpdateName = UpdateLayerTag;
             RaUpdateMsg.mCommand.RagionUpdateFlag = UpdateFlag;
             mEvent.Mgr.GetRoot().Sc2Cs.Collect(RaUpdateMsg);
