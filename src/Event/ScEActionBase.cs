@@ -162,9 +162,9 @@ namespace Bravetec.Event
 
         public override void OnDisable()
         {
+            Unit.ScUnitMgr.CreateHandle -= CreateUnitListener;
             mTargets.Clear();
-            // After OnDisable the list is null, so running Execute or the create listener again
-            // would throw.
+            // After OnDisable the list is null, so running Execute again would throw.
             mTargets = null;
         }
 
