@@ -354,9 +354,9 @@ namespace Bravetec.QuadSpace
             // can be the actual entry point.
             if (llf[1] > llf[whichPlane]) whichPlane = 1;
             if (llf[2] > llf[whichPlane]) whichPlane = 2;
-            // llf is a parameter along dir, not a distance, but it is compared against the length
-            // of dir here. The two measures agree only when that length is 1.
-            if (llf[whichPlane] > lineLength)
+            // llf is a parameter along dir, so an entry behind the start (below 0) or past the
+            // end (above 1) lies outside the segment.
+            if (llf[whichPlane] < 0 || llf[whichPlane] > 1)
             {
                 return false;
             }
@@ -386,7 +386,7 @@ namespace Bravetec.QuadSpace
                 else
                     t = (mMaxX - start.x) / dir.x;
 
-                if (t > 0f)
+                if (t > 0f && t <= 1f)
                 {
                     tmp = start + t * dir;
                     if (mMinY < tmp.z && tmp.z < mMaxY)
@@ -402,7 +402,7 @@ namespace Bravetec.QuadSpace
                 else
                     t = (mMaxY - start.z) / dir.z;
 
-                if (t > 0f)
+                if (t > 0f && t <= 1f)
                 {
                     tmp = start + t * dir;
                     if (mMinX < tmp.x && tmp.x < mMaxX)
