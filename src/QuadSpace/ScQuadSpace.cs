@@ -95,7 +95,8 @@ namespace Bravetec.QuadSpace
 				this.LeafLookup.Add(collidable, leaf);
 				this.Leafs.Add(leaf);
 			}
-			this.Root.Insert(leaf);
+			if (leaf.Branch == null)
+				this.Root.Insert(leaf);
 		}
         public int GetRectState(ref ScQuadRect pos, Bravetec.Unit.SearchFiltFunc filt)
         {
@@ -184,7 +185,7 @@ namespace Bravetec.QuadSpace
                 collidables = new List<ScCollider>(this.LeafLookup.Count);
 
 			ScQuadLeaf leaf;
-			if (this.LeafLookup.TryGetValue(collidable, out leaf))
+			if (this.LeafLookup.TryGetValue(collidable, out leaf) && leaf.Branch != null)
 			{
 				var b = leaf.Branch;
 
@@ -210,6 +211,7 @@ namespace Bravetec.QuadSpace
 				}
 				// Ancestors hold leaves whose anchor point fell in none of their child quads, so
 				// those can still overlap this collider.
+				var child = b;
 				b = b.Parent;
 				while (b != null)
 				{
@@ -221,10 +223,16 @@ namespace Bravetec.QuadSpace
                                 collidables.Add(b.Leaves[i].Collidable);
 						}
 					}
+					for (int i = 0; i < 4; i++)
+					{
+						if (b.Branches[i] != null && b.Branches[i] != child)
+							b.Branches[i].SearchRect(ref leaf.Collidable.Bound, collidables, null);
+					}
+					child = b;
 					b = b.Parent;
 				}
 			}
-            return false;
+            return collidables.Count > 0;
         }
 
 		/// <summary>
