@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text;
 using UnityEngine;
@@ -505,7 +506,7 @@ namespace Bravetec
 				string text = this.GetStr(row, column);
 				if (text != string.Empty)
 				{
-					return float.Parse(text);
+					return float.Parse(text, CultureInfo.InvariantCulture);
 				}
 			}
 			return 0f;
@@ -570,7 +571,7 @@ namespace Bravetec
 
 		/// <summary>
 		/// Empty entries are skipped, so "1,,2" gives two items and "" gives an empty list with a
-		/// warning. Parsing uses the current culture, and a bad entry throws.
+		/// warning. Parsing uses the invariant culture, and a bad entry throws.
 		/// </summary>
 		public static List<float> ParseFloatList(string _str)
 		{
@@ -583,7 +584,7 @@ namespace Bravetec
 			{
 				if (array[i] != string.Empty)
 				{
-					float item = float.Parse(array[i]);
+					float item = float.Parse(array[i], CultureInfo.InvariantCulture);
 					list.Add(item);
 				}
 			}
@@ -745,9 +746,9 @@ namespace Bravetec
 			});
 			if (array.Length == 3)
 			{
-				vector.x = float.Parse(array[0]);
-				vector.y = float.Parse(array[1]);
-				vector.z = float.Parse(array[2]);
+				vector.x = float.Parse(array[0], CultureInfo.InvariantCulture);
+				vector.y = float.Parse(array[1], CultureInfo.InvariantCulture);
+				vector.z = float.Parse(array[2], CultureInfo.InvariantCulture);
 			}
 			return vector;
 		}
@@ -764,10 +765,10 @@ namespace Bravetec
 			});
 			if (array.Length == 4)
 			{
-				result.r = float.Parse(array[0]);
-				result.g = float.Parse(array[1]);
-				result.b = float.Parse(array[2]);
-				result.a = float.Parse(array[3]);
+				result.r = float.Parse(array[0], CultureInfo.InvariantCulture);
+				result.g = float.Parse(array[1], CultureInfo.InvariantCulture);
+				result.b = float.Parse(array[2], CultureInfo.InvariantCulture);
+				result.a = float.Parse(array[3], CultureInfo.InvariantCulture);
 			}
 			return result;
 		}
@@ -784,10 +785,10 @@ namespace Bravetec
 			});
 			if (array.Length == 4)
 			{
-				result.r = float.Parse(array[0]);
-				result.g = float.Parse(array[1]);
-				result.b = float.Parse(array[2]);
-				result.a = float.Parse(array[3]);
+				result.r = float.Parse(array[0], CultureInfo.InvariantCulture);
+				result.g = float.Parse(array[1], CultureInfo.InvariantCulture);
+				result.b = float.Parse(array[2], CultureInfo.InvariantCulture);
+				result.a = float.Parse(array[3], CultureInfo.InvariantCulture);
 			}
 			return result;
 		}
