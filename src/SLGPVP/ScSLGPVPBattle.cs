@@ -820,7 +820,7 @@ namespace Bravetec.SLGPVP
 											}
 											
 											// This is set even when no phalanx was found. The
-											// explode then divides targetPos by a numPhalanx of 0.
+											// explode is then skipped because numPhalanx is 0.
 											bFindPhalanx = true;
 										}
 										break;
@@ -879,7 +879,7 @@ namespace Bravetec.SLGPVP
 									}
 								}
 								
-								if (bFindPhalanx && release.explode_id != 0)
+								if (bFindPhalanx && numPhalanx > 0 && release.explode_id != 0)
 								{
 									// This averages the per-phalanx positions into one explode
 									// centre.
