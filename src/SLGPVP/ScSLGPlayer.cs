@@ -76,7 +76,7 @@ namespace Bravetec.SLGPVP
             float account1_dead_count = (float)(account1.HurtFactor / total * totalHurt / account1.TotalHp);
             float account2_dead_count = (float)(account2.HurtFactor / total * totalHurt / account2.TotalHp);
 
-            return account2_dead_count > account1_dead_count ? 1 : -1;
+            return account2_dead_count.CompareTo(account1_dead_count);
         }
     }
 
