@@ -429,7 +429,7 @@ namespace Bravetec.SLGPVP
 
 			// ScRandom keeps every draw in mRecord, which is dumped at the end of the log.
 			ScRandom random = new ScRandom((int)random_seed);
-			ScSLGCamp[] cmaps = GeneratePhalanx(players , "");
+			ScSLGCamp[] cmaps = GeneratePhalanx(players , strPhalanxCfg);
 			//print hero skill message
 			if (enable_log)	mLog += PrintHero(players);
 
