@@ -173,7 +173,7 @@ namespace Bravetec.SLGPVP
                 _camps[i].GetDeadAndLostForce(out ArmyDeadNum[i], out ArmyLossFighting[i]);
                 // The comparison comes first so the unsigned subtraction cannot wrap. Example:
                 // total 100, dead 30 and injured 20 give 50 lived.
-                ArmyLivedNum[i] = ArmyTotalNum[i] < ArmyDeadNum[i] + ArmyInjuredNum[i] ? ArmyTotalNum[i] : ArmyTotalNum[i] - ArmyDeadNum[i] - ArmyInjuredNum[i];
+                ArmyLivedNum[i] = ArmyTotalNum[i] < ArmyDeadNum[i] + ArmyInjuredNum[i] ? 0UL : ArmyTotalNum[i] - ArmyDeadNum[i] - ArmyInjuredNum[i];
             }
  
             Exp = new float[2];
@@ -340,8 +340,8 @@ namespace Bravetec.SLGPVP
                 }
             }
             // The comparison comes first so the unsigned subtraction cannot wrap.
-            ArmyLivedNum[0] = ArmyTotalNum[0] < ArmyDeadNum[0] + ArmyInjuredNum[0] ? ArmyTotalNum[0] : ArmyTotalNum[0] - ArmyDeadNum[0] - ArmyInjuredNum[0];
-            ArmyLivedNum[1] = ArmyTotalNum[1] < ArmyDeadNum[1] + ArmyInjuredNum[1] ? ArmyTotalNum[1] : ArmyTotalNum[1] - ArmyDeadNum[1] - ArmyInjuredNum[1];
+            ArmyLivedNum[0] = ArmyTotalNum[0] < ArmyDeadNum[0] + ArmyInjuredNum[0] ? 0UL : ArmyTotalNum[0] - ArmyDeadNum[0] - ArmyInjuredNum[0];
+            ArmyLivedNum[1] = ArmyTotalNum[1] < ArmyDeadNum[1] + ArmyInjuredNum[1] ? 0UL : ArmyTotalNum[1] - ArmyDeadNum[1] - ArmyInjuredNum[1];
             Exp = new float[2];
             Exp[1] = 0;
             Exp[0] = 0;
