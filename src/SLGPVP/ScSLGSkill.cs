@@ -196,7 +196,7 @@ namespace Bravetec.SLGPVP
 
                 case ScSLGSearchType.SSST_RANDOM_COLUMN:
                     // Slots result + j. For example, result 3 reads slots 3, 4 and 5. The step and
-                    // wrap below then use this base as it stands.
+                    // wrap below move this base by one whole line of three slots.
                     result = mMgr.random.Range(0, 2) * 3;
 
                     for (int i = 0; i < 3; i++)
@@ -213,8 +213,8 @@ namespace Bravetec.SLGPVP
                         //判断是否有效
                         if (mImpactPhalanxs.Count != 0) break;
 
-                        result++;
-                        if (result >= 3) result = 0;
+                        result += 3;
+                        if (result >= 9) result = 0;
                     }
                     break;
 
