@@ -30,9 +30,11 @@ namespace Bravetec
 		}
 		
 		public void Clear() {
-			// This empties the slot list itself. Afterwards, any Add, Sub or Dispose call indexes
-			// past the end of the list and throws.
-			mDisposeHandles.Clear();
+			// This drops every handler but keeps one empty slot per message type, so later Add,
+			// Sub or Dispose calls still index in range.
+			for (int i=0,size=mDisposeHandles.Count; i<size; ++i) {
+				mDisposeHandles[i] = null;
+			}
 		}
 		
 		public void AddDisposeHandle(ScDefineDisMsgEnum tenum, DisposeMsgHandle handle) {
