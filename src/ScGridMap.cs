@@ -305,7 +305,6 @@ namespace Bravetec
                     return false;
 				uint gid = mMaps[x, y];
 				if (gid != _gridGuidDefine[(int)GridGuidType.GGT_FREE]
-						&& guid != _gridGuidDefine[(int)GridGuidType.GGT_FREE]
 						&& gid != guid)
 						return false;
 				return true;
@@ -327,7 +326,7 @@ namespace Bravetec
 							source.lb_y + j <= y + source.size - 1)
 						{
 						}
-						else
+						else if (source.lb_x >= 0 && source.lb_y >= 0)
 						{
 							ReleaseGrid(source.lb_x + i, source.lb_y + j);
 						}
@@ -541,7 +540,8 @@ namespace Bravetec
 				
 			}
 			/// <summary>
-			/// Scans the ring around the center square. Steps jump by source.size, and straight
+			/// Scans the ring around the center square. Left and down steps jump by source.size,
+			/// right and up steps by center_size, and straight
 			/// sides slide j over 0..center_size-1. For center (5,5) size 2 with a size-1 source,
 			/// left tries (4,5) then (4,6). Returns the first fit.
 			/// </summary>
@@ -559,13 +559,13 @@ namespace Bravetec
 					count = (count == 0)? 1 : count;
 					for (int j = 0; j < count; j ++ )
 					{
-						int x = _Orients[k * 2] * source.size;
-						int y = _Orients[k * 2 + 1] * source.size;
+						int x = _Orients[k * 2] > 0 ? center_size : _Orients[k * 2] * source.size;
+						int y = _Orients[k * 2 + 1] > 0 ? center_size : _Orients[k * 2 + 1] * source.size;
 						x = (x == 0)? j : x;
 						y = (y == 0)? j : y;
 						int tx = center_x + x;
 						int ty = center_y + y;
-						if (tx != source.lb_x && ty != source.lb_y && CanbeOccupiedArea(tx, ty, source) == true)
+						if ((tx != source.lb_x || ty != source.lb_y) && CanbeOccupiedArea(tx, ty, source) == true)
 						{
 							rx = tx;
 							ry = ty;
@@ -592,13 +592,13 @@ namespace Bravetec
 					count = (count == 0) ? 1 : count;
 					for (int j = 0; j < count; j++)
 					{
-						int x = _Orients[k * 2] * source.size;
-						int y = _Orients[k * 2 + 1] * source.size;
+						int x = _Orients[k * 2] > 0 ? center_size : _Orients[k * 2] * source.size;
+						int y = _Orients[k * 2 + 1] > 0 ? center_size : _Orients[k * 2 + 1] * source.size;
 						x = (x == 0) ? j : x;
 						y = (y == 0) ? j : y;
 						int tx = center_x + x;
 						int ty = center_y + y;
-						if (tx != source.lb_x && ty != source.lb_y && CanbeOccupiedArea(tx, ty, source) == true)
+						if ((tx != source.lb_x || ty != source.lb_y) && CanbeOccupiedArea(tx, ty, source) == true)
 						{
 							rx = tx;
 							ry = ty;
@@ -660,8 +660,8 @@ namespace Bravetec
 					count = (count == 0) ? 1 : count;
 					for (int j = 0; j < count; j++)
 					{
-						int x = _Orients[k * 2] * source.size;
-						int y = _Orients[k * 2 + 1] * source.size;
+						int x = _Orients[k * 2] > 0 ? center_size : _Orients[k * 2] * source.size;
+						int y = _Orients[k * 2 + 1] > 0 ? center_size : _Orients[k * 2 + 1] * source.size;
 						x = (x == 0) ? j : x;
 						y = (y == 0) ? j : y;
 						// Only strictly forward offsets count. Steps perpendicular to front give 0
@@ -670,7 +670,7 @@ namespace Bravetec
 						{
 							int tx = center_x + x;
 							int ty = center_y + y;
-							if (tx != source.lb_x && ty != source.lb_y && CanbeOccupiedArea(tx, ty, source) == true)
+							if ((tx != source.lb_x || ty != source.lb_y) && CanbeOccupiedArea(tx, ty, source) == true)
 							{
 								rx = tx;
 								ry = ty;
@@ -697,15 +697,15 @@ namespace Bravetec
 					count = (count == 0) ? 1 : count;
 					for (int j = 0; j < count; j++)
 					{
-						int x = _Orients[k * 2] * source.size;
-						int y = _Orients[k * 2 + 1] * source.size;
+						int x = _Orients[k * 2] > 0 ? center_size : _Orients[k * 2] * source.size;
+						int y = _Orients[k * 2 + 1] > 0 ? center_size : _Orients[k * 2 + 1] * source.size;
 						x = (x == 0) ? j : x;
 						y = (y == 0) ? j : y;
 						if (IntDot(front_x, front_y, x, y) > 0)
 						{
 							int tx = center_x + x;
 							int ty = center_y + y;
-							if (tx != source.lb_x && ty != source.lb_y && CanbeOccupiedArea(tx, ty, source) == true)
+							if ((tx != source.lb_x || ty != source.lb_y) && CanbeOccupiedArea(tx, ty, source) == true)
 							{
 								rx = tx;
 								ry = ty;
@@ -885,6 +885,7 @@ namespace Bravetec
 					return;
                 if (source == null)
                     return;
+				if (source.lb_x >= 0 && source.lb_y >= 0)
 				for (int i = 0; i < source.size; ++i)
 				{
 					for (int j = 0; j < source.size; ++j)
