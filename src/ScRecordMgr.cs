@@ -451,7 +451,7 @@ namespace Bravetec
 			{
 				// The fields are split by '|', ':' and ';', so a Vector3's text must not contain
 				// these characters. RawTable.ParseVector3 must read back the text this writes.
-				return CharaUid + "|" + RedTime + "|" + GetCmdType() + ":" + id + ";" + pos + ";" + dir + ";" + teamid;
+				return CharaUid + "|" + RedTime + "|" + GetCmdType() + ":" + id + ";" + pos.ToString("R") + ";" + dir.ToString("R") + ";" + teamid;
 			}
 			
 			/// <summary>

@@ -144,6 +144,12 @@ namespace UnityEngine
         public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
 
         public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
+        // Applies the format to each part, written with the invariant culture.
+        public string ToString(string format)
+        {
+            var culture = System.Globalization.CultureInfo.InvariantCulture;
+            return string.Format("({0}, {1}, {2})", x.ToString(format, culture), y.ToString(format, culture), z.ToString(format, culture));
+        }
     }
 
     public struct Quaternion
