@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Globalization;
 using Bravetec.SLGPVP;
 
 namespace Bravetec
@@ -165,9 +166,9 @@ namespace Bravetec
                 }
                 else
                 {
-                    skillData.skill_value_x1 = float.Parse(temps[0]);
-                    skillData.skill_value_x2 = float.Parse(temps[1]);
-                    skillData.skill_value_x3 = float.Parse(temps[2]);
+                    skillData.skill_value_x1 = float.Parse(temps[0], CultureInfo.InvariantCulture);
+                    skillData.skill_value_x2 = float.Parse(temps[1], CultureInfo.InvariantCulture);
+                    skillData.skill_value_x3 = float.Parse(temps[2], CultureInfo.InvariantCulture);
                 }
 
                 temps = skillData.spurting_value.Split(',');
@@ -179,9 +180,9 @@ namespace Bravetec
                 }
                 else
                 {
-                    skillData.spurting_value_x1 = float.Parse(temps[0]);
-                    skillData.spurting_value_x2 = float.Parse(temps[1]);
-                    skillData.spurting_value_x3 = float.Parse(temps[2]);
+                    skillData.spurting_value_x1 = float.Parse(temps[0], CultureInfo.InvariantCulture);
+                    skillData.spurting_value_x2 = float.Parse(temps[1], CultureInfo.InvariantCulture);
+                    skillData.spurting_value_x3 = float.Parse(temps[2], CultureInfo.InvariantCulture);
                 }
 
                 temps = skillData.resistance.Split(',');
@@ -199,7 +200,7 @@ namespace Bravetec
                 {
                     for (int n = 0; n < 6; n++)
                     {
-                        skillData.resistances[n] = float.Parse(temps[n]);
+                        skillData.resistances[n] = float.Parse(temps[n], CultureInfo.InvariantCulture);
                     }
                 }
 
