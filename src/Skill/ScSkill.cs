@@ -310,7 +310,7 @@ namespace Bravetec.Skill
         }
         /// <summary>
         /// Restores the same defaults a fresh instance has so a reused entity carries nothing over;
-        /// _InheritBuffLevel is not reset here and is set again by InitSkill.
+        /// _InheritBuffLevel returns to -1 here and is set again by InitSkill.
         /// </summary>
         public override void OnEnterPool()
         {
@@ -328,6 +328,7 @@ namespace Bravetec.Skill
             AttackWeaponCoef = 0f;
             DamageType = 0;
             _InheritDamage = 0f;
+            _InheritBuffLevel = -1;
             SubjoinTime = 0f;
             EffectID = -1;
             IsValid = true;
