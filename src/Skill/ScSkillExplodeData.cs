@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 using UnityEngine;
 using ProtoMsg;
@@ -90,7 +91,7 @@ namespace Bravetec.Skill
                             // then converted to fInt.
                             if (specialParams[i].Contains("."))
                             {
-                                specialData.value = (Fixedpoint.fInt)float.Parse(specialParams[i]);
+                                specialData.value = (Fixedpoint.fInt)float.Parse(specialParams[i], CultureInfo.InvariantCulture);
                             }
                             else
                             {
@@ -113,7 +114,7 @@ namespace Bravetec.Skill
                             {
                                 if (split[k].Contains("."))
                                 {
-                                    specialData.values[k] = (Fixedpoint.fInt)float.Parse(split[k]);
+                                    specialData.values[k] = (Fixedpoint.fInt)float.Parse(split[k], CultureInfo.InvariantCulture);
                                 }
                                 else
                                 {
