@@ -165,12 +165,12 @@ namespace Bravetec.Skill
         }
 
         /// <summary>
-        /// Reload only starts on an empty clip. A zero reload time disables it, leaving an empty
-        /// clip empty until Reset.
+        /// Reload only starts once the clip is empty or cannot cover one shot. A zero reload time
+        /// disables it, leaving an empty clip empty until Reset.
         /// </summary>
         void UpdateReload(fInt _dt)
         {
-            if (mCurClip != 0 || mWeaponData._wReload == 0f)
+            if ((mCurClip != 0 && mCurClip >= mShootCount) || mWeaponData._wReload == 0f)
                 return;
 
             // The reload animation state is set once, on the first reload frame.
