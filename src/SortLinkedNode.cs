@@ -194,7 +194,7 @@ namespace Bravetec
                 data = next.Data;
             }
 
-            return true;
+            return next != null;
         }
 
         public void Clear()
