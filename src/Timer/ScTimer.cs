@@ -90,6 +90,7 @@ namespace Bravetec.Timer
                     else
                     {
                         enabled = false;
+                        elapsedTime = 0;
                         nextelapsedTime = interval;
                     }
                 }
