@@ -130,7 +130,7 @@ namespace Bravetec.Unit
                         oColliders = mOwner.Unit.Mgr.GetRoot().UnitMgr.Filter.SearchColliders(ref rc, mParam.AddFP_FiltEnemy(mOwner.Unit.UnitAttribute.TeamID, false).AddFP_SearchType(ScUnitType.SUT_SOLDIER).AddFP_SearchType(ScUnitType.SUT_CARRIER));
                     }
                     if (oColliders == null || oColliders.Count == 0)
-                        return;
+                        continue;
                     
                     for (int ii = 0, jj = oColliders.Count; ii < jj; ii++)
                     {
@@ -211,9 +211,9 @@ namespace Bravetec.Unit
                     renotherDir = true;
                     Fixedpoint.fInt sqrMr = (pos1 - neighbor.CurPos).sqrMagnitude;
                     Fixedpoint.fVector3 dir = neighbor.CurLeftDir;
-                    // After this flip, dir never has a positive dot with the horizontal offset
+                    // After this flip, dir never has a negative dot with the horizontal offset
                     // from the carrier to this unit.
-                    if (Fixedpoint.fVector3.Dot(dir, pos2) > (Fixedpoint.fInt)0)
+                    if (Fixedpoint.fVector3.Dot(dir, pos2) < (Fixedpoint.fInt)0)
                         dir = (Fixedpoint.fInt)(-1) * dir;
                     if (sqrMr == Fixedpoint.fInt.Zero)
                         app = dir * weight * (Fixedpoint.fInt)15;
