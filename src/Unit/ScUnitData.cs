@@ -113,8 +113,8 @@ namespace Bravetec.Unit
             if (_unitBreakHPpercent == null)
             {
                 // _unitBreakHp is split on ';', and each piece must parse as an int or int.Parse
-                // throws. An empty string gives one empty piece, which also throws.
-                string[] hpStr = _unitBreakHp.Split(';');
+                // throws. A null or empty string and empty pieces are skipped.
+                string[] hpStr = string.IsNullOrEmpty(_unitBreakHp) ? new string[0] : _unitBreakHp.Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries);
                 if (hpStr.Length != 0)
                 {
                     _unitBreakHPpercent = new int[ hpStr.Length];
@@ -155,8 +155,8 @@ namespace Bravetec.Unit
         }
 
         /// <summary>
-        /// Field-by-field copy. Parsed arrays, Sizes, the runtime fields and _unit_attack_weight
-        /// are not copied, so a clone has attack weight 0 and reparses its strings.
+        /// Field-by-field copy. Parsed arrays, Sizes and the runtime fields are not copied, so a
+        /// clone reparses its strings.
         /// </summary>
         public ScUnitData Clone()
         {
@@ -198,6 +198,7 @@ namespace Bravetec.Unit
             copyUnitdata._unitAttackMinRange = _unitAttackMinRange;
             copyUnitdata._unitAttackAngle = _unitAttackAngle;
             copyUnitdata._unit_eliteParam = _unit_eliteParam;
+            copyUnitdata._unit_attack_weight = _unit_attack_weight;
             return copyUnitdata;
         }
 
