@@ -1281,11 +1281,9 @@ namespace Bravetec.Unit
         /// </summary>
         public void StartPointFireState(int teamId,int buff_id, float weaponAntiDefense, float attackWeaponCoef, int damageType)
         {
-            mSoureTeamId = teamId;
-            var tagUnits = GetTeamTagFromTeamCollect(mSoureTeamId);
+            var tagUnits = GetTeamTagFromTeamCollect(teamId);
             if (tagUnits == null)
             {
-                mSoureTeamId = -1;
                 return;
             }
 
@@ -1294,6 +1292,7 @@ namespace Bravetec.Unit
                 ClearPointFireState();
             }
 
+            mSoureTeamId = teamId;
             mEnterPointFireState = true;
 
             ScSkillMgr smgr = GetRoot().SkillMgr;
