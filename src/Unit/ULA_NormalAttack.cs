@@ -701,6 +701,7 @@ namespace Bravetec.Unit
                                             {
                                                 Logic.BindUnit.UnitAttribute.EnemyTarget = null;
                                                 mEnemyCollider = null;
+                                                mCarrierAttackMovedTime = -1f;
                                             }
                                         }
                                     }
