@@ -113,6 +113,7 @@ namespace Bravetec.Unit
                 if (Soldier.isShieldState)
                 {
                     Soldier.ExitShield();
+                    mNeedSreach = true;
                 }
             }
             else
