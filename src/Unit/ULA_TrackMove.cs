@@ -109,11 +109,11 @@ namespace Bravetec.Unit
         {
             //  获取目标所在影子.
             int _pi = 0;
-            // Finds the first waypoint behind the unit relative to its facing; index 0 means none
-            // is behind or the very first one is, so the distance to the first point is used.
+            // Finds the first waypoint ahead of the unit relative to its facing; index 0 means none
+            // is ahead or the very first one is, so the distance to the first point is used.
             for (int i = 0, imax = path.Path.Count; i < imax; ++i)
             {
-                if (Vector3.Dot(path.Path[i] - Logic.BindUnit.CurPos, Logic.BindUnit.CurDir) < 0f)
+                if (Vector3.Dot(path.Path[i] - Logic.BindUnit.CurPos, Logic.BindUnit.CurDir) > 0f)
                 {
                     _pi = i;
                     break;
@@ -133,9 +133,9 @@ namespace Bravetec.Unit
                 Vector3 _p = path.Path[_pi - 1] - Logic.BindUnit.CurPos;
                 Vector3 _p2 = path.Path[_pi] - path.Path[_pi - 1];
 
-                // Projects the unit-to-segment-start offset onto the segment direction, giving the
-                // squared length along the segment.
-                _p = Vector3.Project(_p, _p2.normalized);
+                // Removes the part of the unit-to-segment-start offset along the segment, giving the
+                // squared distance from the unit to its shadow on the segment.
+                _p = _p - Vector3.Project(_p, _p2.normalized);
 
                 return _p.sqrMagnitude;
             }
