@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
+using System.Globalization;
 using Bravetec;
 using Bravetec.Unit;
 using Bravetec.Skill;
@@ -275,13 +276,13 @@ namespace Bravetec
 		}
 		
 		/// <summary>
-		/// The line format is "uid|time|type:id;pos;dir;teamid;extra...". Number parsing uses the
-		/// current culture, the same as ToString when writing.
+		/// The line format is "uid|time|type:id;pos;dir;teamid;extra...". Numbers are written and
+		/// read with the invariant culture.
 		/// </summary>
 		public RedCommand Parse2CMD(string line){
 			RedCommand cmd = null;
 			string[] _parts = line.Split('|');
-			float _time = float.Parse(_parts[1]);
+			float _time = float.Parse(_parts[1], CultureInfo.InvariantCulture);
 			int _uid = int.Parse(_parts[0]);
 			
 			string[] _sub_data = _parts[2].Split(':');
@@ -451,7 +452,7 @@ namespace Bravetec
 			{
 				// The fields are split by '|', ':' and ';', so a Vector3's text must not contain
 				// these characters. RawTable.ParseVector3 must read back the text this writes.
-				return CharaUid + "|" + RedTime + "|" + GetCmdType() + ":" + id + ";" + pos.ToString("R") + ";" + dir.ToString("R") + ";" + teamid;
+				return CharaUid + "|" + RedTime.ToString(CultureInfo.InvariantCulture) + "|" + GetCmdType() + ":" + id + ";" + pos.ToString("R") + ";" + dir.ToString("R") + ";" + teamid;
 			}
 			
 			/// <summary>
@@ -524,7 +525,7 @@ namespace Bravetec
 			
 			public override string ToString ()
 			{	
-				return base.ToString() + ";" + travelable_tags + ";" + born_time + ";" + guideTarget + ";" + initalState;
+				return base.ToString() + ";" + travelable_tags + ";" + born_time.ToString(CultureInfo.InvariantCulture) + ";" + guideTarget + ";" + initalState;
 			}
 			
 			public override void SubParse (int i, string para)
@@ -535,7 +536,7 @@ namespace Bravetec
 						
 						break;
 				case 5:
-						this.born_time = float.Parse(para);
+						this.born_time = float.Parse(para, CultureInfo.InvariantCulture);
 
 						break;
 				case 6:
@@ -578,19 +579,19 @@ namespace Bravetec
 
 			public override string ToString ()
 			{
-				return base.ToString() + ";" + weaponAntiDefense + ";" + attackWeaponCoef + ";" 
-				+ damageType + ";" + inheritDamage + ";" + subjoinTime + ";" + castSkill;
+				return base.ToString() + ";" + weaponAntiDefense.ToString(CultureInfo.InvariantCulture) + ";" + attackWeaponCoef.ToString(CultureInfo.InvariantCulture) + ";" 
+				+ damageType + ";" + inheritDamage.ToString(CultureInfo.InvariantCulture) + ";" + subjoinTime.ToString(CultureInfo.InvariantCulture) + ";" + castSkill;
 			}
 			
 			public override void SubParse (int i, string para)
 			{
 				switch (i) {
 				case 4:
-						this.weaponAntiDefense = float.Parse(para);
+						this.weaponAntiDefense = float.Parse(para, CultureInfo.InvariantCulture);
 						
 						break;
 				case 5:
-						this.attackWeaponCoef = float.Parse(para);
+						this.attackWeaponCoef = float.Parse(para, CultureInfo.InvariantCulture);
 
 						break;
 				case 6:
@@ -598,11 +599,11 @@ namespace Bravetec
 
 						break;
 				case 7:
-						this.inheritDamage = float.Parse(para);
+						this.inheritDamage = float.Parse(para, CultureInfo.InvariantCulture);
 
 						break;
 				case 8:
-						this.subjoinTime = float.Parse(para);
+						this.subjoinTime = float.Parse(para, CultureInfo.InvariantCulture);
 
 						break;
 				case 9:

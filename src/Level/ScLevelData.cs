@@ -1,6 +1,7 @@
 #region Using directives
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using UnityEngine;
 using Pathfinding;
@@ -506,7 +507,7 @@ namespace Bravetec.Level
                             {
                                 ScTrackPath trackPath = new ScTrackPath();
                                 trackPath.Path = new List<Vector3>();
-                                trackPath.TotalDis = float.Parse(track.GetAttribute("TotalDis"));
+                                trackPath.TotalDis = float.Parse(track.GetAttribute("TotalDis"), CultureInfo.InvariantCulture);
                                 foreach (XmlElement point in track.ChildNodes)
                                 {
                                     trackPath.Path.Add(RawTable.ParseVector3(point.GetAttribute("position")));
@@ -556,11 +557,9 @@ namespace Bravetec.Level
                                 {
                                     string ss = ((XmlElement)n1).GetAttribute("RootRect");
                                     string[] ssarg = ss.Split(',');
-                                    // RootRect is four comma-separated floats. float.Parse uses
-                                    // the current culture, so a comma-decimal locale would misread
-                                    // values such as "1.5".
-                                    RootSpace.RootRect = new ScQuadRect(float.Parse(ssarg[0]), float.Parse(ssarg[1]), float.Parse(ssarg[2]), float.Parse(ssarg[3]));
-                                    RootSpace.Height = float.Parse(((XmlElement)n1).GetAttribute("Height"));
+                                    // RootRect is four comma-separated floats.
+                                    RootSpace.RootRect = new ScQuadRect(float.Parse(ssarg[0], CultureInfo.InvariantCulture), float.Parse(ssarg[1], CultureInfo.InvariantCulture), float.Parse(ssarg[2], CultureInfo.InvariantCulture), float.Parse(ssarg[3], CultureInfo.InvariantCulture));
+                                    RootSpace.Height = float.Parse(((XmlElement)n1).GetAttribute("Height"), CultureInfo.InvariantCulture);
                                     RootSpace.UID = int.Parse(((XmlElement)n1).GetAttribute("UID"));
                                 }
                                 else if (n1.Name == "SubSpaces")
@@ -570,8 +569,8 @@ namespace Bravetec.Level
                                         subSpace = new ScLevelSpace();
                                         string ss = ((XmlElement)n2).GetAttribute("RootRect");
                                         string[] ssarg = ss.Split(',');
-                                        subSpace.RootRect = new ScQuadRect(float.Parse(ssarg[0]), float.Parse(ssarg[1]), float.Parse(ssarg[2]), float.Parse(ssarg[3]));
-                                        subSpace.Height = float.Parse(((XmlElement)n2).GetAttribute("Height"));
+                                        subSpace.RootRect = new ScQuadRect(float.Parse(ssarg[0], CultureInfo.InvariantCulture), float.Parse(ssarg[1], CultureInfo.InvariantCulture), float.Parse(ssarg[2], CultureInfo.InvariantCulture), float.Parse(ssarg[3], CultureInfo.InvariantCulture));
+                                        subSpace.Height = float.Parse(((XmlElement)n2).GetAttribute("Height"), CultureInfo.InvariantCulture);
                                         subSpace.UID = int.Parse(((XmlElement)n2).GetAttribute("UID"));
                                         AddSpace(subSpace.UID, subSpace);
                                     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using ProtoMsg;
 
@@ -339,16 +340,16 @@ namespace Bravetec.SLGPVP
 			if (strAConfig != "")
 			{
 				string[] strSA = strAConfig.Split(',');
-				aDeadRate = float.Parse(strSA[0]);
-				aInRate = float.Parse(strSA[1]);
+				aDeadRate = float.Parse(strSA[0], CultureInfo.InvariantCulture);
+				aInRate = float.Parse(strSA[1], CultureInfo.InvariantCulture);
 			}
 			float dDeadRate = 0 ;
 			float dInRate = 0 ;
 			if (strDConfig != "")
 			{
 				string[] strSD = strDConfig.Split(',');
-				dDeadRate = float.Parse(strSD[0]);
-				dInRate = float.Parse(strSD[1]);
+				dDeadRate = float.Parse(strSD[0], CultureInfo.InvariantCulture);
+				dInRate = float.Parse(strSD[1], CultureInfo.InvariantCulture);
 			}
 			// Dead accounts use the static ADeadRate and DDeadRate, while the parsed dead rates
 			// feed the revert step. Index 0 is the camp of players with IsDefend 0, so it takes

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Fixedpoint;
 using Bravetec.Unit;
@@ -162,7 +163,7 @@ namespace Bravetec.Skill
                     return int.TryParse(param, out iv);
                 case ScBuffValueType.BVT_FLOAT:
                     float tmp;
-                    if (float.TryParse(param, out tmp))
+                    if (float.TryParse(param, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tmp))
                     {
                         fv = (fInt)tmp;
                         return true;

@@ -4,6 +4,7 @@ using Bravetec.Skill;
 using Bravetec.Util;
 using ProtoMsg;
 using System;
+using System.Globalization;
 namespace Bravetec.Skill
 {
     public class ScSkillBuffData : ScData, IScEntityData
@@ -125,9 +126,9 @@ namespace Bravetec.Skill
                     // so level scaling adds nothing.
                     if (vl.Length == 3)
                     {
-                        levelFuncParam.AParam = (fInt)(float.Parse(vl[0]));
-                        levelFuncParam.BParam = (fInt)(float.Parse(vl[1]));
-                        levelFuncParam.CParam = (fInt)(float.Parse(vl[2]));
+                        levelFuncParam.AParam = (fInt)(float.Parse(vl[0], CultureInfo.InvariantCulture));
+                        levelFuncParam.BParam = (fInt)(float.Parse(vl[1], CultureInfo.InvariantCulture));
+                        levelFuncParam.CParam = (fInt)(float.Parse(vl[2], CultureInfo.InvariantCulture));
                     }
                 }
             }

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using FMath = Fixedpoint.FMath;
 
 namespace Bravetec.Unit
@@ -139,11 +140,11 @@ namespace Bravetec.Unit
                         string[] size = size_array[i].Split('|');
                         if (size.Length == 1)
                         {
-                            Sizes.Add(new UnitSize(float.Parse(size[0])));
+                            Sizes.Add(new UnitSize(float.Parse(size[0], CultureInfo.InvariantCulture)));
                         }
                         else if (size.Length == 2)
                         {
-                            Sizes.Add(new UnitSize(float.Parse(size[0]), float.Parse(size[1])));
+                            Sizes.Add(new UnitSize(float.Parse(size[0], CultureInfo.InvariantCulture), float.Parse(size[1], CultureInfo.InvariantCulture)));
                         }
                     }
                 }

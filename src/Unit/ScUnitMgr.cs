@@ -1,6 +1,7 @@
 using Bravetec.Skill;
 using Bravetec.Util;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Pathfinding;
 
@@ -118,7 +119,7 @@ namespace Bravetec.Unit
             {
                 if (mDefenseFactor < 0f)
                 {
-                    mDefenseFactor = float.Parse(GetRoot().TableMgr.GetGlobalData(ScGlobalDataId.DefenseFactor).value);
+                    mDefenseFactor = float.Parse(GetRoot().TableMgr.GetGlobalData(ScGlobalDataId.DefenseFactor).value, CultureInfo.InvariantCulture);
                 }
                 return mDefenseFactor;
             }
@@ -257,10 +258,10 @@ namespace Bravetec.Unit
                 mMinDefaultFirePoint = (mDefaultFirePoints[0] + mBasePoints[0]) * 0.5f;
                 mCurrentMinFirePoints[0] = mMinDefaultFirePoint;
 
-                mFireLineOffset = float.Parse(mRoot.TableMgr.GetGlobalData(ScGlobalDataId.FireLineOffset).value);
-                mFireLineRetractDefaultSpeed = float.Parse(mRoot.TableMgr.GetGlobalData(ScGlobalDataId.FireLineRetractSpeed).value);
+                mFireLineOffset = float.Parse(mRoot.TableMgr.GetGlobalData(ScGlobalDataId.FireLineOffset).value, CultureInfo.InvariantCulture);
+                mFireLineRetractDefaultSpeed = float.Parse(mRoot.TableMgr.GetGlobalData(ScGlobalDataId.FireLineRetractSpeed).value, CultureInfo.InvariantCulture);
                 // Retract acceleration is the table value multiplied by 5.
-                mFireLineRetractAcceleration = float.Parse(mRoot.TableMgr.GetGlobalData(ScGlobalDataId.FireLineRetractAcceleration).value) * 5;
+                mFireLineRetractAcceleration = float.Parse(mRoot.TableMgr.GetGlobalData(ScGlobalDataId.FireLineRetractAcceleration).value, CultureInfo.InvariantCulture) * 5;
 
                 // Furthest the fire line may move forward: from its default point to the enemy
                 // base.

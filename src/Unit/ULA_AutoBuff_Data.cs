@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 using Fixedpoint;
@@ -28,7 +29,7 @@ namespace Bravetec.Unit
                 switch (i)
                 {
                     case 0:
-                        delayTime = float.Parse(_all[i]);
+                        delayTime = float.Parse(_all[i], CultureInfo.InvariantCulture);
                         break;
                     case 1:
                         buffID = int.Parse(_all[i]);

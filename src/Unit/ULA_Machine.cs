@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using Bravetec.QuadSpace;
 using Fixedpoint;
@@ -25,8 +26,8 @@ namespace Bravetec.Unit
             }
             else
             {
-                NextShieldFrequency = float.Parse(items[0]);
-                SreachRadius = float.Parse(items[1]);
+                NextShieldFrequency = float.Parse(items[0], CultureInfo.InvariantCulture);
+                SreachRadius = float.Parse(items[1], CultureInfo.InvariantCulture);
             }
         }
     }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 using Fixedpoint;
 using Bravetec.Level;
 using Bravetec.QuadSpace;
@@ -32,13 +33,13 @@ namespace Bravetec.Unit
                         Mode = int.Parse(_params[i]);
                         break;
                     case 1:
-                        WaitTime = float.Parse(_params[i]);
+                        WaitTime = float.Parse(_params[i], CultureInfo.InvariantCulture);
                         break;
                     case 2:
                         ContinuousMove = int.Parse(_params[i]);
                         break;
                     case 3:
-                        WaitDis = float.Parse(_params[i]);
+                        WaitDis = float.Parse(_params[i], CultureInfo.InvariantCulture);
                         break;
                     case 4:
                         buffID = int.Parse(_params[i]);

@@ -2,6 +2,7 @@ using UnityEngine;
 using Bravetec.Skill;
 using Bravetec.QuadSpace;
 using System.Collections.Generic;
+using System.Globalization;
 using math.sqt.Extensions.mod.pathfinding;
 using Fixedpoint;
 using Bravetec.Util;
@@ -43,7 +44,7 @@ namespace Bravetec.Unit
                         }
                         break;
                     case 1:
-                        AdjustTotalTime = float.Parse(items[1]);
+                        AdjustTotalTime = float.Parse(items[1], CultureInfo.InvariantCulture);
                         break;
                     case 2:
                         CloseEnemyType = int.Parse(items[2]);

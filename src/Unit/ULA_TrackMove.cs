@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 using Bravetec;
 using Bravetec.Unit;
@@ -43,13 +44,13 @@ namespace Bravetec.Unit
                         Mode = int.Parse(_all[i]);
                         break;
                     case 1:
-                        WaitTime = float.Parse(_all[i]);
+                        WaitTime = float.Parse(_all[i], CultureInfo.InvariantCulture);
                         break;
                     case 2:
                         ContinuousMove = int.Parse(_all[i]);
                         break;
                     case 3:
-                        WaitDis = float.Parse(_all[i]);
+                        WaitDis = float.Parse(_all[i], CultureInfo.InvariantCulture);
                         break;
                 }
             }
