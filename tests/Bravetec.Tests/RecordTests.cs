@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Bravetec.Level;
@@ -53,6 +54,37 @@ namespace Bravetec.Tests
             Assert.Equal(7, first.Count);
             Assert.Equal(first, second);
             File.Delete(file);
+        }
+
+        [Fact]
+        public void ReplaySummonsAtTheRecordedSpotUnderACommaCulture()
+        {
+            CultureInfo before = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            string file = Path.Combine(Path.GetTempPath(), "bravetec-" + Path.GetRandomFileName() + ".red");
+            try
+            {
+                var recorded = Battle.OfLevel("level1", null, root => root.RecordMgr.Setup(ScRecordMgr.RecordState.RS_RECORD, file));
+                recorded.Run(1.25f);
+                Assert.True(recorded.Root.UnitMgr.CreateGroupUnit(1001, 1, new Vector3(-18.25f, 0, 0.35f), Formation));
+                recorded.Root.RecordMgr.EndRecord();
+                var replayed = Battle.OfLevel("level1", null, root => root.RecordMgr.Setup(ScRecordMgr.RecordState.RS_PLAY, file));
+                var spots = new List<Vector3>();
+                replayed.OnMessage = msg =>
+                {
+                    if (msg is ScCreateUnitMsg units)
+                        spots.AddRange(units.AddCommands.Where(c => c.TableID == 1001).Select(c => c.pos));
+                };
+                replayed.Run(1.5f);
+                Assert.Equal(3, spots.Count);
+                Assert.Equal(-18.25f, spots[0].x);
+                Assert.Equal(0.35f, spots[0].z);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = before;
+                File.Delete(file);
+            }
         }
 
         [Fact]

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Text;
 using Bravetec.Unit;
@@ -21,6 +22,20 @@ namespace Bravetec.Tests
             Assert.Equal(1001, tables.GetGroupData(1)._UnitGroupUnitId);
             Assert.Equal("103", tables.GetHeroData(2).skillId);
             Assert.True(tables.GetHeroData(2).autoDevour);
+        }
+
+        [Fact]
+        public void TablesReadDecimalPointsUnderACommaCulture()
+        {
+            CultureInfo before = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                ScTableMgr tables = Battle.Tables();
+                Assert.Equal(0.6f, tables.GetWeaponData(1)._wLaunchPercent, 3);
+                Assert.Equal(0.5f, tables.GetWeaponData(1)._wShootCD, 3);
+            }
+            finally { CultureInfo.CurrentCulture = before; }
         }
 
         [Fact]
