@@ -135,5 +135,47 @@ namespace Bravetec.Tests
             space.SearchAllEnemTeamArea(ref rect, null, ref found);
             Assert.DoesNotContain(decoy, found);
         }
+        [Fact]
+        public void RepeatedPointFireStillClearsItsBuffAtTheEnd()
+        {
+            var b = new Battle();
+            ScUnit rifleman = b.Spawn(1001, 0, 0, 1);
+            b.Run(0.1f);
+            b.Root.UnitMgr.StartPointFireState(1, 1, 0, 0, 0);
+            b.Root.UnitMgr.StartPointFireState(1, 1, 0, 0, 0);
+            b.Run(0.1f);
+            Assert.Equal(0.5f, (float)rifleman.UnitAttribute.AdditionAttackPercent.FCurValue, 3);
+            b.Root.UnitMgr.ClearPointFireState();
+            b.Run(0.1f);
+            Assert.Equal(0f, (float)rifleman.UnitAttribute.AdditionAttackPercent.FCurValue, 3);
+        }
+
+        [Fact]
+        public void UnitWithABlankBreakHpCellSpawns()
+        {
+            var b = new Battle();
+            var param = b.Root.UnitMgr.CreateUnitParam().UnitData(1001).Pos(Vector3.zero).Dir(Vector3.right).Teamid(1);
+            param.unitData = param.unitData.Clone();
+            param.unitData._unitBreakHp = "";
+            ScUnit unit = param.GenerateUnit();
+            unit.Active();
+            b.Run(0.1f);
+            Assert.False(unit.UnitAttribute.IsDead);
+        }
+
+        [Fact]
+        public void ScoutTakesTheTrackItStandsBeside()
+        {
+            var beside = new List<Vector3> { new Vector3(-28, 0, 1), new Vector3(0, 0, 1), new Vector3(20, 0, 1) };
+            var b = Battle.OfLevel("level1", null, root =>
+            {
+                root.LevelData.TarckPaths.Clear();
+                root.LevelData.TarckPaths.Add(new ScTrackPath { Path = beside, TotalDis = 60 });
+                root.LevelData.TarckPaths.Add(new ScTrackPath { Path = new List<Vector3> { new Vector3(-17, 0, -6), new Vector3(10, 0, -6) }, TotalDis = 27 });
+            });
+            ScUnit scout = b.Spawn(1006, -20, 0, 1);
+            b.Run(1f);
+            Assert.InRange((float)scout.CurPos.z, 0.5f, 1.5f);
+        }
     }
 }
