@@ -202,5 +202,58 @@ namespace Bravetec.Tests
                     Assert.Equal(blocked ? 1u : 0u, loaded.GetGuid(x, y));
                 }
         }
+        [Fact]
+        public void LivedIsZeroWhenDeadAndInjuredPassTheTotal()
+        {
+            // The defender's 71 troops (ten armies of 7, then one of 1) all die; its 65 beds take 6
+            // of each 7 and top the last army up to the 5 left, so dead 10 + injured 65 pass 71.
+            ScArmy[] armys = Enumerable.Range(0, 10).Select(_ => Army(1, 1, 7, 10)).Append(Army(1, 1, 1, 10)).ToArray();
+            ScSLGPlayer a = Player(0, new[] { 1, 0, 0, 0, 0, 0, 0, 0, 0 }, Army(1, 1, 100, 10));
+            ScSLGPlayer d = Player(1, new[] { 1, 0, 0, 0, 0, 0, 0, 0, 0 }, armys);
+            d.InjuredNum = 65;
+            ScSLGPvP pvp = new ScSLGPvP();
+            ScSLGCamp[] camps = pvp.GeneratePhalanx(new[] { a, d });
+            camps[0].Start();
+            camps[1].Start();
+            camps[1][0].CurHP = 0;
+            camps[0][0].ExportHurt[0] = 710;
+
+            pvp.Account(camps, "0,0", "0,1");
+
+            ScSLGPVPResult res = new ScSLGPVPResult();
+            res.FillResult(camps);
+            Assert.Equal(71UL, res.ArmyTotalNum[1]);
+            Assert.Equal(0UL, res.ArmyLivedNum[1]);
+        }
+
+        [Fact]
+        public void GridMapKeepsObstaclesWhenObjectsArePlacedOrReleased()
+        {
+            ScGridMap map = new ScGridMap();
+            map.Init("{\"mapWidth\":8,\"mapHeight\":6,\"unitSize\":0.5,\"startPoint_x\":-2.5,\"startPoint_y\":1.5,\"obstacle_coords\":[0,0,1,2]}");
+            Assert.Null(map.CreateObj(1, 2, 1));
+            ScGridObj placed = map.CreateObj(2);
+            Assert.True(map.Occupying(3, 3, placed));
+            map.ReleaseObj(map.CreateObj(2));
+            Assert.Equal(1u, map.GetGuid(0, 0));
+            Assert.Equal(1u, map.GetGuid(1, 2));
+        }
+
+        [Fact]
+        public void GridMapFindsSpotsOutsideTheCenterSquareOnEverySide()
+        {
+            ScGridMap map = new ScGridMap();
+            map.Init("{\"mapWidth\":8,\"mapHeight\":8,\"unitSize\":0.5,\"startPoint_x\":0.5,\"startPoint_y\":0.5,\"obstacle_coords\":[1,1,1,2,1,3,2,1,3,1]}");
+            ScGridObj center = map.CreateObj(2);
+            Assert.True(map.Occupying(2, 2, center));
+            int x = -1, y = -1;
+            Assert.True(map.FindValidityPosInRound(center, map.CreateObj(1), ref x, ref y));
+            Assert.Equal((1, 4), (x, y));
+            // A blocker in front of a square being taken makes way outside that square.
+            ScGridObj blocker = map.CreateObj(1);
+            Assert.True(map.Occupying(5, 3, blocker));
+            Assert.True(map.FindValidityPosInFront(4, 2, 2, 2, 0, blocker, ref x, ref y));
+            Assert.False(map.ContainGrid(4, 2, 2, x, y));
+        }
     }
 }

@@ -177,5 +177,15 @@ namespace Bravetec.Tests
             b.Run(1f);
             Assert.InRange((float)scout.CurPos.z, 0.5f, 1.5f);
         }
+        [Fact]
+        public void SegmentTestsCountOnlyTheSegmentItself()
+        {
+            var box = new ScQuadRect(0f, 0f, 2f, 2f);
+            Assert.False(box.IntersectsEx(new Vector3(3, 0, 0), new Vector3(5, 0, 0)));
+            Assert.False(box.IntersectsEx(new Vector3(5, 0, 0), new Vector3(3, 0, 0)));
+            Assert.True(box.IntersectsEx(new Vector3(1.4f, 0, 0), new Vector3(0.9f, 0, 0)));
+            Assert.False(box.Intersects(new Vector3(5, 0, 0.5f), new Vector3(3, 0, 0.5f)));
+            Assert.True(box.Intersects(new Vector3(5, 0, 0.5f), new Vector3(0, 0, 0.5f)));
+        }
     }
 }
