@@ -1,433 +1,282 @@
-using System;
-using System.Collections.Generic;
-using System.Globalization;
-using UnityEngine;
 using Fixedpoint;
+using Bravetec.Skill;
 using Bravetec.Unit;
-using Bravetec.Util;
+using UnityEngine;
 
 namespace Bravetec.Skill
 {
     /// <summary>
-    /// Tagged value: only the field matching type is meaningful, and every typed accessor refuses a
-    /// mismatched type instead of converting.
+    /// Timed buff: takes attribute slots from its originator on enable, modifies them on each
+    /// interval and hands them back on disable.
     /// </summary>
-    public struct ScBuffValue
+    public class ScSkillBuff : ScAI
     {
-        private ScBuffValueType type;
-        private int iv;
-        private fInt fv;
-        private bool bv;
-        private string sv;
-
-        public ScBuffValueType VType { get { return type; } }
-        public ScBuffValue(ScBuffValueType _type)
+        #region 技能配置
+        ScSkillBuffData mData = null;
+        public ScSkillBuffData Data
         {
-            type = _type;
-            iv = 0;
-            fv = (fInt)0;
-            // bv starts true, so a freshly created bool value reads true before any set.
-            bv = true;
-            sv = string.Empty;
-        }
-        /// <summary>
-        /// float and fInt both map to the float tag, since float values are stored as fInt.
-        /// </summary>
-        public static ScBuffValueType toVT<T>()
-        {
-            var t = typeof(T);
-            if (t == typeof(int))
-                return ScBuffValueType.BVT_INT;
-            else if (t == typeof(float) || t == typeof(fInt))
-                return ScBuffValueType.BVT_FLOAT;
-            else if (t == typeof(bool))
-                return ScBuffValueType.BVT_BOOL;
-            else if (t == typeof(string))
-                return ScBuffValueType.BVT_STR;
-            else
-                return ScBuffValueType.BVT_NIL;
-        }
-        public bool isType<T>()
-        {
-            return type == toVT<T>();
-        }
-        public bool isValid { get { return type != ScBuffValueType.BVT_NIL; } }
-        public int IValue { get { return iv; } }
-        public fInt FValue { get { return fv; } }
-        public bool BValue { get { return bv; } }
-        public string SValue { get { return sv; } }
-        public bool TryGet(ref int v)
-        {
-            if (type != ScBuffValueType.BVT_INT)
-                return false;
-
-            v = iv;
-            return true;
-        }
-        public bool TryGet(ref fInt v)
-        {
-            if (type != ScBuffValueType.BVT_FLOAT)
-                return false;
-
-            v = fv;
-            return true;
-        }
-        public bool TryGet(ref bool v)
-        {
-            if (type != ScBuffValueType.BVT_BOOL)
-                return false;
-
-            v = bv;
-            return true;
-        }
-        public bool TryGet(ref string v)
-        {
-            if (type != ScBuffValueType.BVT_STR)
-                return false;
-
-            v = sv;
-            return true;
-        }
-
-        public bool TrySet(int v)
-        {
-            if (type != ScBuffValueType.BVT_INT)
-                return false;
-
-            iv = v;
-            return true;
-        }
-        public bool TrySet(float v)
-        {
-            if (type != ScBuffValueType.BVT_FLOAT)
-                return false;
-
-            fv = (fInt)v;
-            return true;
-        }
-        public bool TrySet(fInt v)
-        {
-            if (type != ScBuffValueType.BVT_FLOAT)
-                return false;
-
-            fv = v;
-            return true;
-        }
-        public bool TrySet(bool v)
-        {
-            if (type != ScBuffValueType.BVT_BOOL)
-                return false;
-
-            bv = v;
-            return true;
-        }
-        public bool TrySet(string v)
-        {
-            if (type != ScBuffValueType.BVT_STR)
-                return false;
-
-            sv = v;
-            return true;
-        }
-        public bool TrySet(ScBuffValue v)
-        {
-            if (type != v.VType)
-                return false;
-
-            switch (v.VType)
+            get
             {
-                case ScBuffValueType.BVT_INT:
-                    iv = v.IValue;
-                    return true;
-                case ScBuffValueType.BVT_FLOAT:
-                    fv = v.FValue;
-                    return true;
-                case ScBuffValueType.BVT_BOOL:
-                    bv = v.BValue;
-                    return true;
-                case ScBuffValueType.BVT_STR:
-                    sv = v.SValue;
-                    return true;
+                if (mData == null)
+                {
+                    mData = SkillIns.Data as ScSkillBuffData;
+                }
+                return mData;
             }
-            return false;
         }
-        /// <summary>
-        /// On a failed int or bool parse the TryParse out parameter overwrites the stored value
-        /// with default; a failed float parse leaves fv unchanged.
-        /// </summary>
-        public bool TryParse(string param)
+        #endregion
+
+        #region 技能实体
+        ScSkill mSkill = null;
+        public ScSkill SkillIns
         {
-            switch (type)
+            get
             {
-                case ScBuffValueType.BVT_INT:
-                    return int.TryParse(param, out iv);
-                case ScBuffValueType.BVT_FLOAT:
-                    float tmp;
-                    if (float.TryParse(param, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out tmp))
+                if (mSkill == null)
+                {
+                    mSkill = mAIer.Entity as ScSkill; ;
+                }
+                return mSkill;
+            }
+        }
+        #endregion
+
+        public ScSkillBuff(ScAIer _aier, ScAIBase data) : base(_aier, data) { }
+
+        public ScSkillBuff() { }
+
+        private fInt mDuration;                 // 已存活时长
+        private fInt mFrequency;               // 上次调用剩余的时间
+
+        System.Collections.Generic.List<ScBuffAffectAttribute> mAffectAtts = new System.Collections.Generic.List<ScBuffAffectAttribute>();
+        System.Collections.Generic.List<ScSkillBuffData.ModifyParam> mValidParams = new System.Collections.Generic.List<ScSkillBuffData.ModifyParam>();
+
+        /// <summary>
+        /// Quadratic level scaling added to the base: A=1, B=2, C=3 at level 2 gives 4+4+3 = 11
+        /// plus the default; a negative level uses the default unchanged.
+        /// </summary>
+        fInt GetBuffFValue(fInt default_value)
+        {
+            if (SkillIns._InheritBuffLevel < 0)
+                return default_value;
+            else
+                return Data.levelFuncParam.AParam * SkillIns._InheritBuffLevel * SkillIns._InheritBuffLevel + Data.levelFuncParam.BParam * SkillIns._InheritBuffLevel + Data.levelFuncParam.CParam + default_value;
+        }
+
+        float mOHeight = -1f;
+        Vector3 mHeightOffset = Vector3.zero;
+        protected override void OnEnable()
+        {
+            ResetBuffTime();
+            // Negative frequency makes the first UpdateTime call fire immediately.
+            mFrequency = (fInt)(-1);
+            base.OnEnable();
+            if (Data.ModifyParams == null)
+                return;
+            // Originator is dereferenced without a check; other unit types keep the height at -1.
+            if (SkillIns.Originator.UnitType == ScUnitType.SUT_SOLDIER)
+            {
+                mOHeight = SkillIns.Originator.SoldierAttribute.UnitData._unitHeight;
+            }
+            else if (SkillIns.Originator.UnitType == ScUnitType.SUT_BUILD)
+            {
+                mOHeight = SkillIns.Originator.BuildAttribulte.DefenseData._unitDefenseHeight;
+            }
+            mHeightOffset = new Vector3(0f,mOHeight,0f);
+            ScBuffAffectAttribute baa = null;
+            for (int i = 0, l = Data.ModifyParams.Count; i < l; i++)
+            {
+                // Attributes that cannot be allotted are skipped, and mValidParams and mAffectAtts
+                // are added together so indices stay aligned for UpdateAtts.
+                baa = SkillIns.Originator.UnitAttribute.AllotBuffAffectAtt(Data.ModifyParams[i].Tag);
+                if (baa != null)
+                {
+                    Data.ModifyParams[i].ParseParam(baa);
+                    mValidParams.Add(Data.ModifyParams[i]);
+                    // Value modes are set once here; UpdateAtts only watches them for reverting to
+                    // base.
+                    if (Data.ModifyParams[i].Mode == (int)ScSkillBuffData.ModifyMode.MM_Value)
                     {
-                        fv = (fInt)tmp;
-                        return true;
+                        if (baa.IsType<fInt>())
+                            baa.Set(GetBuffFValue(Data.ModifyParams[i]._Param.FValue));
+                        else
+                            baa.Set(Data.ModifyParams[i]._Param);
                     }
+                    else if (Data.ModifyParams[i].Mode == (int)ScSkillBuffData.ModifyMode.MM_Value_Hurt)
+                    {
+                        if (baa.IsType<fInt>())
+                            baa.Set(CalculateSkillBuffHurt(GetBuffFValue(Data.ModifyParams[i]._Param.FValue)));
+                        else
+                            baa.Set(Data.ModifyParams[i]._Param);
+                    }
+                    mAffectAtts.Add(baa);
+                }
+            }
+        }
+        protected override void OnDisable()
+        {
+            base.OnDisable();
+            for (int i = 0, l = mAffectAtts.Count; i < l; i++)
+            {
+                SkillIns.Originator.UnitAttribute.RecycleBuffAffectAtt(mAffectAtts[i]);
+            }
+        }
+
+        private void UpdateAtts()
+        {
+            for (int i = 0, l = mAffectAtts.Count; i < l; i++)
+            {
+                switch ((ScSkillBuffData.ModifyMode)mValidParams[i].Mode)
+                {
+                    case ScSkillBuffData.ModifyMode.MM_Value:
+                        // If something has reset the attribute back to its base, the buff has been
+                        // cancelled and is destroyed.
+                        if (mAffectAtts[i].EqualSource())
+                        {
+                            this.BuffDestroy();
+                            return;
+                        }
+                        break;
+                    case ScSkillBuffData.ModifyMode.MM_Add:
+                        if (mAffectAtts[i].IsType<fInt>())
+                            mAffectAtts[i].Add(GetBuffFValue(mValidParams[i]._Param.FValue));
+                        else
+                            mAffectAtts[i].Add(mValidParams[i]._Param);
+                        break;
+                    case ScSkillBuffData.ModifyMode.MM_Add_Percent:
+                        if (mAffectAtts[i].IsType<fInt>())
+                            mAffectAtts[i].AddPercent(GetBuffFValue(mValidParams[i]._Param.FValue));
+                        else
+                            mAffectAtts[i].AddPercent(mValidParams[i]._Param);
+                        break;
+                    case ScSkillBuffData.ModifyMode.MM_Value_Hurt:
+                        if (mAffectAtts[i].EqualSource())
+                        {
+                            this.BuffDestroy();
+                            return;
+                        }
+                        break;
+                    case ScSkillBuffData.ModifyMode.MM_Add_Hurt:
+                        if (mAffectAtts[i].IsType<fInt>())
+                        { 
+                            mAffectAtts[i].Add(CalculateSkillBuffHurt(GetBuffFValue(mValidParams[i]._Param.FValue)));
+                        }
+                        else
+                        {
+                            mAffectAtts[i].Add(mValidParams[i]._Param);
+                        }
+                        break;
+                    case ScSkillBuffData.ModifyMode.MM_Add_Percent_Hurt:
+                        if (mAffectAtts[i].IsType<fInt>())
+                            mAffectAtts[i].AddPercent(CalculateSkillBuffHurt(GetBuffFValue(mValidParams[i]._Param.FValue)));
+                        else
+                        {
+                            mAffectAtts[i].AddPercent(mValidParams[i]._Param);
+                        }
+                        break;
+                }
+            }
+        }
+
+        private fInt CalculateSkillBuffHurt(fInt base_damage)
+        {
+            // A non-zero inherited damage replaces the configured value entirely.
+            var base_d = SkillIns._InheritDamage == 0f ? base_damage : (fInt)SkillIns._InheritDamage;
+            return SkillResult.CalculateSkillBuffHurt(SkillIns.Originator, SkillIns, (ScSkillMgr)SkillIns.Mgr, base_d);
+        }
+
+        /// <summary>
+        /// 更新时间系
+        /// </summary>
+        /// <param name="_dt">间隔时间</param>
+        /// <returns>返回持续Buff是否到了更新时间</returns>
+        private bool UpdateTime(fInt _dt)
+        {
+            if (!SkillIns.IsValid)
+                return false;
+            // A negative duration means the buff never expires by time.
+            if (Data._wDuration >= 0f)
+            {
+                mDuration += _dt;
+                if (mDuration >= (fInt)Data._wDuration)
+                {
+                    this.BuffDestroy();
                     return false;
-                case ScBuffValueType.BVT_BOOL:
-                    return bool.TryParse(param, out bv);
-                case ScBuffValueType.BVT_STR:
-                    sv = param;
-                    return true;
+                }
             }
-            return false;
-        }
 
-        public bool TryAdd(fInt v)
-        {
-            if (type != ScBuffValueType.BVT_FLOAT)
-                return false;
-
-            fv += v;
-            return true;
-        }
-        public bool TryAdd(ScBuffValue v)
-        {
-            if (type != v.VType)
-                return false;
-
-            switch (v.VType)
+            // Zero frequency applies the effect only once, on the first tick.
+            if (Data._wFrequency == 0f)
             {
-                case ScBuffValueType.BVT_INT:
-                    iv += v.IValue;
+                if (mFrequency < (fInt)0f)
+                {
+                    mFrequency = (fInt)0f;
                     return true;
-                case ScBuffValueType.BVT_FLOAT:
-                    fv += v.FValue;
-                    return true;
-                case ScBuffValueType.BVT_BOOL:
-                    // Bool addition is logical OR, so once true it stays true until reset.
-                    bv |= v.BValue;
-                    return true;
-                case ScBuffValueType.BVT_STR:
-                    sv += v.SValue;
-                    return true;
+                }
+                else
+                    return false;
             }
-            return false;
-        }
-
-        /// <summary>
-        /// For an int value the fixed-point amount is truncated by the cast, e.g. 2.7 adds 2.
-        /// </summary>
-        public bool TryFloatAdd(fInt result)
-        {
-            if (type == ScBuffValueType.BVT_INT)
+            // Fires, then counts the interval down; it fires again only after the countdown has
+            // gone below zero, so each period is one frame longer than the configured frequency.
+            if (mFrequency < (fInt)0f)
             {
-                iv += (int)result;
-                return true;
-            }
-            else if (type == ScBuffValueType.BVT_FLOAT)
-            {
-                this.fv += result;
+                mFrequency = (fInt)Data._wFrequency;
                 return true;
             }
             else
+            {
+                mFrequency -= _dt;
                 return false;
-        }
-        public bool TryFloatMul(fInt v, out fInt result)
-        {
-            result = (fInt)0;
-            if (type == ScBuffValueType.BVT_FLOAT)
-            {
-                result = fv * v;
-                return true;
-            }
-            else
-                return false;
-        }
-        /// <summary>
-        /// Multiplier must be a float value; an int base is promoted, e.g. base 200 times 0.1 gives
-        /// 20.
-        /// </summary>
-        public bool TryFloatMul(ScBuffValue v, out fInt result)
-        {
-            result = (fInt)0;
-            if (v.VType != ScBuffValueType.BVT_FLOAT)
-                return false;
-
-            if (type == ScBuffValueType.BVT_INT)
-            {
-                result = (fInt)iv * v.FValue;
-                return true;
-            }
-            else if (type == ScBuffValueType.BVT_FLOAT)
-            {
-                result = fv * v.FValue;
-                return true;
-            }
-            return false;
-        }
-
-        public bool Equal(ScBuffValue v)
-        {
-            if (type != v.VType)
-                return false;
-
-            switch (type)
-            {
-                case ScBuffValueType.BVT_INT:
-                    return iv == v.IValue;
-                case ScBuffValueType.BVT_FLOAT:
-                    return fv == v.FValue;
-                case ScBuffValueType.BVT_BOOL:
-                    return bv == v.BValue;
-                case ScBuffValueType.BVT_STR:
-                    return string.Equals(sv, v.SValue);
-            }
-            return false;
-        }
-    }
-    /// <summary>
-    /// One unit attribute shared by buffs: mSource is the base value, mTmp the current modified
-    /// value, and a reference count decides when all modifications are dropped.
-    /// </summary>
-    public class ScBuffAffectAttribute
-    {
-        private int mCount = 0;
-
-        private ScBuffValue mSource;
-        private ScBuffValue mTmp;
-
-        private Action mResetCallBack;
-        public void Init(int source, Action rcb = null)
-        {
-            mSource = new ScBuffValue(ScBuffValueType.BVT_INT);
-            mSource.TrySet(source);
-            mTmp = new ScBuffValue(ScBuffValueType.BVT_INT);
-            // Current value starts equal to the base so an unmodified attribute compares equal to
-            // its source.
-            mTmp.TrySet(mSource);
-            mCount = 0;
-            mResetCallBack = rcb;
-        }
-        public void Init(fInt source, Action rcb = null)
-        {
-            mSource = new ScBuffValue(ScBuffValueType.BVT_FLOAT);
-            mSource.TrySet(source);
-            mTmp = new ScBuffValue(ScBuffValueType.BVT_FLOAT);
-            mTmp.TrySet(mSource);
-            mCount = 0;
-            mResetCallBack = rcb;
-        }
-        public void Init(bool source, Action rcb = null)
-        {
-            mSource = new ScBuffValue(ScBuffValueType.BVT_BOOL);
-            mSource.TrySet(source);
-            mTmp = new ScBuffValue(ScBuffValueType.BVT_BOOL);
-            mTmp.TrySet(mSource);
-            mCount = 0;
-            mResetCallBack = rcb;
-        }
-        public void Init(string source, Action rcb = null)
-        {
-            mSource = new ScBuffValue(ScBuffValueType.BVT_STR);
-            mSource.TrySet(source);
-            mTmp = new ScBuffValue(ScBuffValueType.BVT_STR);
-            mTmp.TrySet(mSource);
-            mCount = 0;
-            mResetCallBack = rcb;
-        }
-
-        public void ReferenceCount()
-        {
-            mCount++;
-        }
-        /// <summary>
-        /// When the last holder releases, the current value snaps back to the base and the reset
-        /// callback runs; extra releases below zero still just reset.
-        /// </summary>
-        public void ReleaseCount()
-        {
-            mCount--;
-            if (mCount <= 0)
-            {
-                this.Reset();
-            }
-        }
-
-        public void Reset()
-        {
-            mTmp.TrySet(mSource);
-            mCount = 0;
-            if (mResetCallBack != null)
-            {
-                mResetCallBack.Invoke();
             }
         }
 
         /// <summary>
-        /// Parses with the source's own type, so a string that does not fit yields that type's
-        /// default value rather than an error.
+        /// 刷新持续时长
         /// </summary>
-        public ScBuffValue Parse(string param)
+        public void ResetBuffTime()
         {
-            var r = new ScBuffValue(mSource.VType);
-            r.TryParse(param);
-            return r;
+            mDuration = (fInt)0f;
         }
-        public bool Set(fInt v)
+        public override void Update(float _dt)
         {
-            return mTmp.TrySet(v);
-        }
-        public bool Set(ScBuffValue v)
-        {
-            return mTmp.TrySet(v);
-        }
-        public bool IsType<T>()
-        {
-            return mSource.isType<T>();
-        }
-
-        public bool Add(fInt v)
-        {
-            return mTmp.TryAdd(v);
-        }
-        public bool Add(ScBuffValue v)
-        {
-            return mTmp.TryAdd(v);
-        }
-        /// <summary>
-        /// Percent is applied to the base, not the current value, so repeated ticks add linearly:
-        /// base 100 with 0.1 adds 10 per call, 130 after three.
-        /// </summary>
-        public void AddPercent(fInt v)
-        {
-            fInt result = (fInt)0;
-            if (mSource.TryFloatMul(v, out result))
+            if (!SkillIns.IsValid)
+                return;
+            //跟随目标
+            SkillIns.CurPos = (fVector3)((UnityEngine.Vector3)SkillIns.Originator.CurPos + mHeightOffset);
+            SkillIns.SetCurDir(SkillIns.Originator.CurDir, false);
+            // 更新时间系
+            if (UpdateTime((fInt)_dt))
             {
-                mTmp.TryFloatAdd(result);
-            }
-        }
-        public void AddPercent(ScBuffValue v)
-        {
-            fInt result = (fInt)0;
-            if (mSource.TryFloatMul(v, out result))
-            {
-                mTmp.TryFloatAdd(result);
+                this.UpdateAtts();
             }
         }
 
-        public int ICurValue { get { return mTmp.IValue; } }
-        public fInt FCurValue { get { return mTmp.FValue; } }
-        public bool BCurValue { get { return mTmp.BValue; } }
-        public string SCurValue { get { return mTmp.SValue; } }
-
-        public int IBaseValue { get { return mSource.IValue; } }
-        public fInt FBaseValue { get { return mSource.FValue; } }
-        public bool BBaseValue { get { return mSource.BValue; } }
-        public string SBaseValue { get { return mSource.SValue; } }
-
         /// <summary>
-        /// True once the current value has returned to the base, which buff logic reads as its
-        /// effect having been cleared.
+        /// 销毁
         /// </summary>
-        public bool EqualSource()
+        public void BuffDestroy()
         {
-            return mSource.Equal(mTmp);
+            // Invalidating first stops further Update and UpdateTime work before disabling returns
+            // the attributes.
+            SkillIns.IsValid = false;
+            this.Disable();
+        }
+        public override void OnEnterPool()
+        {
+            base.OnEnterPool();
+            mSkill = null;
+            mAffectAtts.Clear();
+            mValidParams.Clear();
+            mOHeight = -1f;
+            mHeightOffset = Vector3.zero;
+            mData = null;
+            mDuration = (fInt)0f;
+            mFrequency = (fInt)0f;
+        }
+        public override void OnRelease()
+        {
+            base.OnRelease();
+            Bravetec.Util.ObjectPool<ScSkillBuff>.Release(this);
         }
     }
 }
