@@ -39,6 +39,7 @@ namespace Bravetec.SLGPVP
             mMap = map;
             mUnit = unit;
             mGriObj = map.CreateObj(unit_size);
+            mGriObj.customObj = this;
         }
 
         /// <summary>
@@ -78,7 +79,8 @@ namespace Bravetec.SLGPVP
         /// <summary>
         /// Once the unit has reached its cell, the grid object takes one step toward the target
         /// (around a blocked cell if it can); a body whose step would not bring it closer stays on
-        /// its cell and gives up. The unit moves at Speed to its new cell.
+        /// its cell, and gives up unless only marching bodies stand in its way. The unit moves at
+        /// Speed to its new cell.
         /// </summary>
         public void Update(float dt)
         {
@@ -99,7 +101,9 @@ namespace Bravetec.SLGPVP
                 else
                 {
                     mMap.Occupying(from_x, from_y, mGriObj);
-                    needMoved = false;
+                    // A body that will step out of the way is waited for (tried again next frame),
+                    // so whether a body gives up does not hang on the order the bodies update in.
+                    needMoved = mEnableTry && OnlyMarchersOn(x, y);
                 }
             }
 
@@ -116,6 +120,39 @@ namespace Bravetec.SLGPVP
                 else
                     mUnit.CurPos = pos + to.normalized * step;
             }
+        }
+
+        /// <summary>
+        /// Every taken cell of the square at (x, y) is held by another body that is still marching
+        /// and whose next step does not run into this one; false for obstacles and stopped bodies.
+        /// </summary>
+        private bool OnlyMarchersOn(int x, int y)
+        {
+            bool any = false;
+            for (int i = 0; i < mGriObj.size; i++)
+                for (int j = 0; j < mGriObj.size; j++)
+                {
+                    uint guid = mMap.GetGuid(x + i, y + j);
+                    if (guid == (uint)ScGridMap.GridGuidType.GGT_FREE || guid == mGriObj.guid)
+                        continue;
+                    ScGridObj obj = mMap.FindObj(guid);
+                    ScPVPUnit other = obj == null ? null : obj.customObj as ScPVPUnit;
+                    if (other == null || !other.needMoved || other.StepsOnto(mGriObj))
+                        return false;
+                    any = true;
+                }
+            return any;
+        }
+
+        /// <summary>
+        /// This body's next straight step toward its target overlaps obj's square.
+        /// </summary>
+        private bool StepsOnto(ScGridObj obj)
+        {
+            int x = mGriObj.lb_x + Math.Sign(mTargetX - mGriObj.lb_x);
+            int y = mGriObj.lb_y + Math.Sign(mTargetY - mGriObj.lb_y);
+            return x < obj.lb_x + obj.size && obj.lb_x < x + mGriObj.size &&
+                   y < obj.lb_y + obj.size && obj.lb_y < y + mGriObj.size;
         }
 
         /// <summary>
