@@ -197,13 +197,12 @@ namespace Bravetec.Unit
         }
 
         /// <summary>
-        /// Team IDs 2 and 3 map to their own entries; every other team, team 1 included, shares
-        /// mCoefs[2].
+        /// Team IDs 1 and 2 map to their own entries; every other team shares mCoefs[2].
         /// </summary>
         public ScUnitDefenseCoef GetCoef(int teamID)
         {
             int index = teamID - 1;
-            if (index == 1 || index == 2)
+            if (index == 0 || index == 1)
             {
                 return mCoefs[index];
             }

@@ -411,10 +411,10 @@ namespace Bravetec.Unit
                 mCurPathTarget.CurDis = 0;
             else
             {
-                // For mNearestWp = 3, the list is waypoints 0 and 1 plus the snapped point. Its
+                // For mNearestWp = 3, the list is waypoints 0, 1 and 2 plus the snapped point. Its
                 // track length becomes the starting progress.
                 List<Vector3> list = new List<Vector3>();
-                for (int i = 0, k = mNearestWp - 1; i < k; i++)
+                for (int i = 0, k = mNearestWp; i < k; i++)
                 {
                     list.Add(mCurPathTarget.Waypoints[i]);
                 }

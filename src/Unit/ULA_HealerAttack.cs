@@ -135,6 +135,7 @@ namespace Bravetec.Unit
                 if (mEnemy != null)
                 {
                     Logic.BindUnit.UnitAttribute.EnemyTarget = mEnemy;
+                    mEnemyCollider = null;
                 }
             }
 

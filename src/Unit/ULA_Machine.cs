@@ -111,26 +111,26 @@ namespace Bravetec.Unit
                 if (Mathf.Abs(Vector3.Distance(
                     (Vector3)enemySoldier.Logic.BindUnit.CurPos, (Vector3)Soldier.CurPos)) <= MachineData.SreachRadius)
                 { return; }
+                mNeedSreach = true;
             }
 
 
-            // After a soldier has been buffed, searching stops for good unless mNeedSreach is set
-            // again.
+            // After a soldier has been buffed, searching waits until it has left SreachRadius.
             if (!mNeedSreach)
             {
                 return;
             }
             mPrePoint = Logic.BindUnit.CurPos;
             mRect.SetPos(Logic.BindUnit.CurPos.x, Logic.BindUnit.CurPos.z);
-            // Unlike the shield AI, the radius is used directly as the square side, not doubled.
-            mRect.SetScale(MachineData.SreachRadius, MachineData.SreachRadius);
+            // As in the shield AI, the square side is twice the radius.
+            mRect.SetScale(MachineData.SreachRadius * 2, MachineData.SreachRadius * 2);
             mFParam.Reset();
             var enemy = (Logic.BindUnit.Mgr as Unit.ScUnitMgr).Filter.SearchNearsetUnit(
                 ref mRect, mFParam.AddFP_ActiveShield(true).AddFP_FiltAllTeam().AddFP_Source(Logic.BindUnit));
             if (enemy == null) return;
             var es = enemy.SoldierAttribute;
             // Units without soldier attributes get one buff and searching stays on; soldiers get a
-            // team-dependent buff and end the search.
+            // team-dependent buff and pause the search while they stay within the radius.
             if (es == null) { mUnit.Mgr.GetRoot().SkillMgr.CreateBuff(4107, enemy, 0, 0, 0, 0, -1); mNeedSreach = true; }
             else
             {
