@@ -498,7 +498,7 @@ namespace Bravetec.Skill
             // of 0 means the weapon's own damage is used.
             if (mHitTarget != null && Data._wBuffId != 0 && mState == ScSkillWeapon.WState.WS_End)
             {
-                SkillIns.Originator.Mgr.GetRoot().SkillMgr.CreateBuff(Data._wBuffId, mHitTarget.HoldObj, Data._wAntiDefense, SkillIns._InheritDamage == 0 ? Data._wDamage : SkillIns._InheritDamage, Data._wDamageType);
+                SkillIns.Originator.Mgr.GetRoot().SkillMgr.CreateBuff(Data._wBuffId, mHitTarget.HoldObj, Data._wAntiDefense, SkillIns.AttackWeaponCoef, Data._wDamageType, SkillIns._InheritDamage == 0 ? Data._wDamage : SkillIns._InheritDamage);
             }
 
             // Direct damage is applied only when there is no explosion. Otherwise the explosion
