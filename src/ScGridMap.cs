@@ -621,8 +621,9 @@ namespace Bravetec
 				return false;
 			}
 			/// <summary>
-			/// Each miss widens the ring: the center moves one cell down-left and its size grows by
-			/// one, e.g. (5,5,1) to (4,4,2) to (3,3,3). Stops when the center leaves the map.
+			/// Each miss widens the ring by one cell on every side: the center moves one cell
+			/// down-left and its size grows by two, e.g. (5,5,1) to (4,4,3) to (3,3,5). Stops when
+			/// the center leaves the map.
 			/// </summary>
 			public bool FindValidityPos(int center_x, int center_y, int center_size, ScGridObj source, ref int rx, ref int ry)
 			{
@@ -634,7 +635,7 @@ namespace Bravetec
                 {
                     center_x -= 1;
                     center_y -= 1;
-                    center_size += 1;
+                    center_size += 2;
 					if (!(center_x >= 0 && center_x < mMapData.mapWidth && center_y >= 0 && center_y < mMapData.mapHeight))
 						return false;
                 }

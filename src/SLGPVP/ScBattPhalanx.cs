@@ -92,12 +92,11 @@ namespace Bravetec.SLGPVP
         private int GetNextValidTarget(int index)
         {
             int i = index;
-            // An index past the end is folded back as mTotalNum % index, not index % mTotalNum;
-            // for example, with 10 units index 12 becomes 10 % 12 = 10, which is still out of
-            // range.
+            // An index past the end is folded back as index % mTotalNum; for example, with 10
+            // units index 12 becomes 2.
             if (index != 0 && index >= mTotalNum)
             {
-                i = mTotalNum % index;
+                i = index % mTotalNum;
             }
 
             if (mUnits[i] != null)
@@ -823,7 +822,7 @@ namespace Bravetec.SLGPVP
 
         /// <summary>
         /// A positive counter value shows above the attacker once, when it fires. A negative one
-        /// shows above the target each time OnHurt runs while the flag is still set.
+        /// shows above the target once, on the first OnHurt.
         /// </summary>
         void UpdateRestraint(bool attack, int r)
         {
@@ -838,6 +837,7 @@ namespace Bravetec.SLGPVP
             if (r < 0 && !attack)
             {
                 mBattle.PushMsg(new ScSLGPVPMsg(mTargetPhalanx.Pos, mTargetPhalanx.Forward, (int)ScSLGPVPDisMsgType.SRT_RESTRAINT, mTargetPhalanx.Phalanx.PhalanxType * r));
+                mShowRestraint = false;
             }
         }
 

@@ -752,10 +752,8 @@ namespace Bravetec.SLGPVP
 											
 											if (phalanx != null)
 											{
-												// fPos is not reset per phalanx, so each later
-												// phalanx averages in the unit positions of the
-												// earlier ones as well.
 												cnt = 0;
+												fPos = Vector3.zero;
 												for (int k = 0; k < phalanx.TotalNum; ++k)
 												{
 													unit = phalanx.GetUnit(k);
