@@ -209,7 +209,7 @@ namespace Bravetec.QuadSpace
 							b.Branches[i].SearchRect(ref leaf.Collidable.Bound, collidables, null);
 					}
 				}
-				// Ancestors hold leaves whose anchor point fell in none of their child quads, so
+				// Ancestors hold leaves whose bound none of their child quads wholly contains, so
 				// those can still overlap this collider.
 				var child = b;
 				b = b.Parent;
@@ -343,7 +343,7 @@ namespace Bravetec.QuadSpace
             internal ScQuadBranch[] Branches = new ScQuadBranch[4];
             /// <summary>
             /// Colliders stored at this level: all of them while unsplit, and afterwards only those
-            /// whose anchor point fell in no child quad.
+            /// whose bound no child quad wholly contains.
             /// </summary>
             internal List<ScQuadLeaf> Leaves = new List<ScQuadLeaf>();  
             /// <summary>
@@ -431,9 +431,10 @@ namespace Bravetec.QuadSpace
             /// </summary>
             internal bool ContainInSelf(ScQuadLeaf leaf)
             {
-                // Overlap is enough: a leaf stays in its branch while any part of its bound
-                // touches the quad, even after its anchor point has left it.
-                if (SelfQuad.Contains(ref leaf.Collidable.Bound) || SelfQuad.Intersects(ref leaf.Collidable.Bound))
+                // A branch keeps a leaf only while the quad wholly contains its bound, so every
+                // search that prunes by SelfQuad still reaches it. The root also keeps a leaf whose
+                // bound merely overlaps the region.
+                if (SelfQuad.Contains(ref leaf.Collidable.Bound) || (Parent == null && SelfQuad.Intersects(ref leaf.Collidable.Bound)))
                     return true;
                 return false;
             }
@@ -453,9 +454,9 @@ namespace Bravetec.QuadSpace
                 // set the new owner.
                 Leaves.Remove(leaf);
                 leaf.Branch = null;
-                // Reinsertion starts at the parent and climbs until it finds a branch overlapping
-                // the bound, then descends from there. Pruning only runs when this branch has lost
-                // its last own leaf.
+                // Reinsertion starts at the parent and climbs until it finds a branch containing
+                // the bound (or the root, overlapping it), then descends from there. Pruning only
+                // runs when this branch has lost its last own leaf.
                 if (Parent != null)
                 {
                     ReverseInsert(Parent, leaf);
@@ -508,8 +509,8 @@ namespace Bravetec.QuadSpace
             }
 
             /// <summary>
-            /// Climbs until a branch's quad overlaps the leaf bound. If none does, the leaf is left
-            /// unplaced.
+            /// Climbs until a branch's quad contains the leaf bound, or reaches the root and it
+            /// overlaps the bound there. If none does, the leaf is left unplaced.
             /// </summary>
             internal void ReverseInsert(ScQuadBranch branch, ScQuadLeaf leaf)
             {
@@ -582,15 +583,16 @@ namespace Bravetec.QuadSpace
             /// </summary>
             internal void Insert(ScQuadLeaf leaf)
             {
-                // Only the anchor point (Bound.X, Bound.Y) picks a child, and the bound's size is
-                // ignored, so each collider lives in exactly one branch. The first quad in index
-                // order that contains the point takes it. A point in no quad stays at this branch.
+                // A child takes the leaf only when its quad wholly contains the bound, so each
+                // collider lives in exactly one branch and inside that branch's quad. The first
+                // quad in index order that contains the bound takes it. A bound that no child
+                // quad contains stays at this branch.
                 Empty = false;
                 if (Split)
                 {
                     for (int i = 0; i < 4; i++)
                     {
-                        if (Quads[i].Contains(leaf.Collidable.Bound.X, leaf.Collidable.Bound.Y))
+                        if (Quads[i].Contains(ref leaf.Collidable.Bound))
                         {
                             if (Branches[i] == null)
                                 Branches[i] = ScQuadSpace.CreateBranch(QuadSpace, this, ref Quads[i]);

@@ -171,7 +171,7 @@ namespace Bravetec.Unit
         #region 向量力量計算
         private void CalculateForce(Fixedpoint.fVector3 _v, float fartor=1f, bool force = false)
         {
-            Fixedpoint.fVector3 v = _v.normalized;
+            Fixedpoint.fVector3 v = (_v == Fixedpoint.fVector3.zero ? mOwner.Unit.CurDir : _v).normalized;
             mCalculatedForce = Vector3.zero;
             
             // A carrier with no desired velocity gets zero force and is never pushed.
@@ -242,9 +242,9 @@ namespace Bravetec.Unit
             {
                 if (renotherDir)
                 {
-                    // This is the horizontal perpendicular to the desired direction. It is flipped
-                    // toward the force's side and then negated, so the result slides sideways
-                    // instead of opposing CurDir.
+                    // This is the horizontal perpendicular to the desired direction, or to the
+                    // facing when there is none. It is flipped toward the force's side and then
+                    // negated, so the result slides sideways instead of opposing CurDir.
                     Fixedpoint.fVector3 adjust = Fixedpoint.fVector3.Cross(v, Fixedpoint.fVector3.up);
                     if (Fixedpoint.fVector3.Dot(adjust, mCalculatedForce) < 0)
                         adjust *= -1;

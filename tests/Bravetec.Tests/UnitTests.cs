@@ -100,6 +100,16 @@ namespace Bravetec.Tests
         }
 
         [Fact]
+        public void StandingSoldierPushedFromAheadGivesWay()
+        {
+            var b = new Battle();
+            ScUnit standing = b.Spawn(1001, 0, 0, 1);
+            b.Spawn(1001, 0.5f, 0, 1);
+            b.Run(1.5f);
+            Assert.NotEqual(0f, (float)standing.CurPos.z);
+        }
+
+        [Fact]
         public void FilterPicksTheUnitNearestToTheGivenSource()
         {
             var b = new Battle();
@@ -134,6 +144,30 @@ namespace Bravetec.Tests
             found.Clear();
             space.SearchAllEnemTeamArea(ref rect, null, ref found);
             Assert.DoesNotContain(decoy, found);
+        }
+
+        [Fact]
+        public void QuadSpaceFindsAColliderByThePartOutsideItsCentresQuad()
+        {
+            // Four colliders split the -50..50 region at 0; the wide one is centred left of x = 0.
+            var space = new ScQuadSpace(4, 0, 0, 100, 100);
+            var wide = new ScCollider(new ScQuadRect(-1f, 10f, 6f, 2f));
+            var mover = new ScCollider(new ScQuadRect(20f, 20f, 1f, 1f));
+            space.Insert(wide);
+            space.Insert(mover);
+            space.Insert(new ScCollider(new ScQuadRect(-20f, -20f, 1f, 1f)));
+            space.Insert(new ScCollider(new ScQuadRect(20f, -20f, 1f, 1f)));
+            var found = new List<ScCollider>();
+            var right = new ScQuadRect(1.5f, 10f, 1f, 1f);
+            space.SearchArea(ref right, ref found);
+            Assert.Contains(wide, found);
+
+            // Moved across x = 0, its centre now left of it: found by its left part.
+            mover.UpdatePos((fInt)(-0.2f), (fInt)20);
+            space.Update();
+            var left = new ScQuadRect(-0.5f, 20f, 0.2f, 0.2f);
+            space.SearchArea(ref left, ref found);
+            Assert.Contains(mover, found);
         }
         [Fact]
         public void RepeatedPointFireStillClearsItsBuffAtTheEnd()
