@@ -1,5 +1,8 @@
 using Bravetec.Unit;
+using System.Collections.Generic;
+using System.Reflection;
 using System.Text;
+using Fixedpoint;
 using Pathfinding;
 using math.sqt.Extensions.mod.pathfinding;
 using UnityEngine;
@@ -16,6 +19,20 @@ namespace Bravetec.Tests
             ".....\n" +
             "###..\n" +
             "3....\n";
+
+        // A wall down the middle (x = 0) splits the room in two.
+        const string SplitRoom =
+            "7 3 1 0 0 0\n" +
+            "...#...\n" +
+            "...#...\n" +
+            "...#...\n";
+
+        // Records each route end a mover reports.
+        class EndLog : IReachPathEndHandle
+        {
+            public List<bool> Calls = new List<bool>();
+            public void ReachPathEnd(bool succeed) { Calls.Add(succeed); }
+        }
 
         static NiceAstarPath Load(string asset)
         {
@@ -68,6 +85,67 @@ namespace Bravetec.Tests
             });
             Assert.False(crossed);
             Assert.True(walker.CurPos.x < 10f);
+        }
+
+        [Fact]
+        public void RouteHandlerHearsNotFinishedOnceWhenAPointOrderOrAFailedSearchEndsItsRoute()
+        {
+            var b = new Battle();
+            ScUnitMove mover = b.Spawn(1001, 0, 0, 1).SoldierAttribute.Mover;
+            var log = new EndLog();
+            mover.Move2Path(new List<Vector3> { new Vector3(3, 0, 0), new Vector3(3, 0, 4) }, log);
+            mover.Move2Point(new fVector3(0, 0, -3));
+            b.Run(3f);
+            Assert.Equal(new[] { false }, log.Calls);
+
+            // Waypoints behind the wall: the search finds no way.
+            b = new Battle(null, root => root.Astar = Load(SplitRoom));
+            mover = b.Spawn(1001, -2, 0, 1).SoldierAttribute.Mover;
+            log = new EndLog();
+            mover.Move2Path(new List<Vector3> { new Vector3(2, 0, -1), new Vector3(2, 0, 1) }, log);
+            b.Run(0.5f);
+            Assert.Equal(new[] { false }, log.Calls);
+            Assert.True(mover.IsReachEnd);
+            mover.StopMove();
+            Assert.Single(log.Calls);
+        }
+
+        [Fact]
+        public void WaypointOrderQueuedBehindASearchIsWalkedOnceTheSearchEnds()
+        {
+            var b = new Battle();
+            ScUnit unit = b.Spawn(1001, 0, 0, 1);
+            ScUnitMove mover = unit.SoldierAttribute.Mover;
+            var log = new EndLog();
+            // The stand-in searches at once, so a search still in flight is set by hand.
+            FieldInfo searchFree = typeof(ScUnitMove).GetField("mCanSearchAgain", BindingFlags.NonPublic | BindingFlags.Instance);
+            searchFree.SetValue(mover, false);
+            mover.Move2Path(new List<Vector3> { new Vector3(3, 0, 0), new Vector3(3, 0, 4) }, log);
+            searchFree.SetValue(mover, true);
+            b.Run(5f);
+            Assert.Equal(new[] { true }, log.Calls);
+            Assert.InRange((float)unit.CurPos.z, 3f, 4.5f);
+        }
+
+        [Theory]
+        [InlineData("OnPathComplete")]
+        [InlineData("OnWaypointsPathComplete")]
+        public void SearchEndingAfterTheUnitMovedKeepsTheCornersStillAhead(string callback)
+        {
+            var b = new Battle();
+            ScUnit unit = b.Spawn(1001, 0, 0, 1);
+            ScUnitMove mover = unit.SoldierAttribute.Mover;
+            if (callback == "OnPathComplete") mover.Move2Point(new fVector3(4, 0, 5));
+            else mover.Move2Path(new List<Vector3> { new Vector3(4, 0, 5), new Vector3(4, 0, 9) });
+            // A search from the origin ends once the unit has walked 2 units along its first leg.
+            var path = new ABPath { originalStartPoint = Vector3.zero };
+            for (int x = 0; x <= 4; x++) path.vectorPath.Add(new Vector3(x, 0, 0));
+            path.vectorPath.Add(new Vector3(4, 0, 5));
+            unit.CurPos = new fVector3(2, 0, 0);
+            typeof(ScUnitMove).GetMethod(callback, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(mover, new object[] { path });
+            b.Run(0.5f);
+            Assert.InRange((float)unit.CurPos.z, -0.05f, 0.05f);
+            Assert.True(unit.CurPos.x > 2.5f);
         }
     }
 }
