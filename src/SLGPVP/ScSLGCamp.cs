@@ -765,6 +765,7 @@ namespace Bravetec.SLGPVP
                                     if (group.Accounts[k].DeadCount > remove)
                                     {
                                         group.Accounts[k].DeadCount -= remove;
+                                        remove = 0;
                                         break;
                                     }
                                 }

@@ -301,7 +301,7 @@ namespace Bravetec.SLGPVP
                     }
                 }
             }
-            return (int)((long)InjuredNum - CalInjureNum);
+            return (int)((long)Math.Min(InjuredNum, Math.Round(TotalDeadCount * per, 0)) - CalInjureNum);
         }
 
         /// <summary>

@@ -152,6 +152,28 @@ namespace Bravetec.Tests
         }
 
         [Fact]
+        public void InjuredAndExcessDeadAreCountedOnce()
+        {
+            // 100 beds, but half of the 50 dead give only 25 wounded, and that is what is placed.
+            ScSLGPlayer p = Player(0, new[] { 1, 0, 0, 0, 0, 0, 0, 0, 0 }, Army(1, 1, 100, 10));
+            p.Accounts.Add(new ScSLGAccount(p, p.Armys[0]) { DeadCount = 50 });
+            string log = "";
+            Assert.Equal(25, p.CalInjuredNum(0.5f, ref log));
+            Assert.Equal(25, p.Accounts[0].InjuredNum);
+
+            // All 16777219 rifles and 10 snipers die; the rifles' dead sum to 16777220 in float, one
+            // past the camp's total, and that one is taken off once, not again from the snipers.
+            ScSLGPlayer a = Player(0, new[] { 1, 2, 0, 0, 0, 0, 0, 0, 0 }, Army(1, 1, 16777219, 1), Army(2, 2, 10, 1));
+            ScSLGPlayer d = Player(1, new[] { 1, 0, 0, 0, 0, 0, 0, 0, 0 }, Army(1, 1, 10, 1));
+            ScSLGCamp[] camps = new ScSLGPvP().GeneratePhalanx(new[] { a, d });
+            camps[0].Start();
+            camps[0][0].CurHP = 0;
+            camps[0][1].CurHP = 0;
+            camps[0].CalDeadAccount(1);
+            Assert.Equal(10, a.Accounts[1].DeadCount);
+        }
+
+        [Fact]
         public void ShownBattleRunsToItsEndWithTheCoreResult()
         {
             Battle b = new Battle(width: 100, length: 60);
