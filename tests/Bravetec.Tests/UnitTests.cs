@@ -285,6 +285,14 @@ namespace Bravetec.Tests
             Assert.Equal(60f - 2 * 20f * 100f / 105f, raider.UnitAttribute.HP, 2);
         }
         [Fact]
+        public void TeamOneKeepsItsDamageBonusToItself()
+        {
+            ScUnitMgr mgr = new Battle().Root.UnitMgr;
+            mgr.GetCoef(1).DamageBonuses1013 = 10;
+            Assert.Equal(1.1f, (float)mgr.CalCoef(1, 2), 3);
+            Assert.Equal(1f, (float)mgr.CalCoef(3, 2), 3);
+        }
+        [Fact]
         public void FreshWeaponIsReadyOnItsFirstCheckForATargetInRange()
         {
             var b = new Battle();
