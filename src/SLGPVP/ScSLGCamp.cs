@@ -872,8 +872,8 @@ namespace Bravetec.SLGPVP
                 long tar = 0;
                 if (i != maxIndex)
                 {
-                    // This assumes Kill is nonzero. A zero total gives a non-finite share.
-                    tar = (long)Math.Round(target.players[i].GetKill() / (double)Kill * total, 0);
+                    // With no kills at all every share is 0.
+                    tar = Kill == 0 ? 0 : (long)Math.Round(target.players[i].GetKill() / (double)Kill * total, 0);
                 }
                 else
                 {
